@@ -39,7 +39,8 @@ namespace HUtMSiTaPOttNR
 		d6x2, d6x2_1, d6x2_2, d6x2_3, d6x2_4,
 		d10x2, d10x3, d10x4, d12x2, d12x4, d8x2, d8x3, d8x4, d8x5, d8x6, d8x8, d8x10, d5x2,
 		d3x6, d6x3, d6x4, d6x5, d6x6, d6x7, d6x8, d6x9, d6x10, d6x12,
-		d4x3, d4x4, d4x5, d4x6, d4x8, d4x10, d4x20, d4x30, d4x40
+		d4x3, d4x4, d4x5, d4x6, d4x8, d4x10, d4x20, d4x30, d4x40,
+		d6x20
 	}
 	public enum ArmorBulk { Non, Fairly, Bulky }
 	public enum ArmorSize { ManSized, ElfSized, DwarfSized, GnomeOrHalflingSized }

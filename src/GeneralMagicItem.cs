@@ -102,7 +102,7 @@ namespace HUtMSiTaPOttNR
     /// Freshly generated items are worth XP if kept (sellingGivesXP is true). Delegates and any
     /// weapon form are set up from the name straight away.
     /// </summary>
-    public GeneralMagicItem(string theName, double theCost, int theXPValueIfNotSold, List<MagicItemWearSlot> whereCanBeWorn, CharClass[] allowedClasses)
+    public GeneralMagicItem(string theName, double theCost, int theXPValueIfNotSold, List<MagicItemWearSlot> whereCanBeWorn, params CharClass[] allowedClasses)
     {
       name = theName;
       cost = theCost;

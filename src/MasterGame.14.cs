@@ -212,7 +212,7 @@ namespace HUtMSiTaPOttNR
 
                 // A single roll is shared by every ability raised below, so each ability gets the
                 // same amount.
-                num5 = this.DieRoll(DieType.d10x2);
+                num5 = DieRoll(DieType.d10x2);
                 // At 18, the percentile part of strength is capped at 100. For example, 95 plus a
                 // roll of 12 gives 100, and the message reports 5, not 12.
                 if (this.stats[0] >= 18 && this.exceptionalStats[0] < 100)
@@ -338,7 +338,7 @@ namespace HUtMSiTaPOttNR
                 classInfo.hitDieRolls.Add(num2);
             }
 
-            System.Console.WriteLine("You are now, once again, a " + this.OrdinalName(classInfo.level) + " level " + this.classCatalog[(int)classInfo.char_class].name + ", and");
+            System.Console.WriteLine("You are now, once again, a " + OrdinalName(classInfo.level) + " level " + this.classCatalog[(int)classInfo.char_class].name + ", and");
             System.Console.WriteLine("your hit points have now risen to " + this.MaxHP + ".");
         }
     }

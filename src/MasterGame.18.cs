@@ -44,14 +44,14 @@ namespace HUtMSiTaPOttNR
         /// <returns>true if the saving throw was made; false otherwise.</returns>
         public bool SaveVsPsionicBlast(Monster attacker)
         {
-            int intelligenceScore = this.stats[(int)Stat.Intelligence];
+            int intelligenceScore = this.stats[(int)Abilities.Int];
             // A monk of tenth level or higher counts intelligence as at least 18; a higher score
             // is kept.
             if (intelligenceScore < 18 && this.GetHighestActiveLevelAs(CharClass.Monk) >= 10)
                 intelligenceScore = 18;
             // The table keys on intelligence plus wisdom; for example 14 + 12 = 26 falls in the 22
             // to 29 band... precisely 26 to 29, giving a target of 8.
-            int wis_adjusted = intelligenceScore + this.stats[(int)Stat.Wisdom];
+            int wis_adjusted = intelligenceScore + this.stats[(int)Abilities.Wis];
             int target;
             if (wis_adjusted <= 5)
                 target = 20;
@@ -227,7 +227,7 @@ namespace HUtMSiTaPOttNR
         /// A function to calculate save vs. petrify or polymorph based on character classes and levels.
         /// </summary>
         /// <returns>true if the saving throw was made; false otherwise.</returns>
-        public bool SaveVsPetrification(Monster attacker, bool dexterityBonus, int otherBonuses)
+        public bool SaveVsPetrification(Monster attacker, bool dexterityBonus = false, int otherBonuses = 0)
         {
             // Starting at 17 means a character with no classes, or only worse base values, saves
             // on 17; the lowest base across all classes wins.
@@ -239,8 +239,8 @@ namespace HUtMSiTaPOttNR
                     target = val;
             }
             // Each dexterity point above 14 lowers the target by one: 17 dexterity gives 3.
-            if (dexterityBonus && stats[(int)Stat.Dexterity] > 14)
-                target -= (stats[(int)Stat.Dexterity] - 14);
+            if (dexterityBonus && stats[(int)Abilities.Dex] > 14)
+                target -= (stats[(int)Abilities.Dex] - 14);
             if (attacker != null)
             {
                 if (attacker.IsEvil() && IsProtectedFromEvil ||
@@ -377,10 +377,10 @@ namespace HUtMSiTaPOttNR
                 if (target > val)
                     target = val;
             }
-            if (dexterityBonus && stats[(int)Stat.Dexterity] > 14)
-                target -= (stats[(int)Stat.Dexterity] - 14);
+            if (dexterityBonus && stats[(int)Abilities.Dex] > 14)
+                target -= (stats[(int)Abilities.Dex] - 14);
             if (race == CharRace.Dwarf || race == CharRace.Gnome || race == CharRace.Halfling)
-                target -= stats[(int)Stat.Constitution] * 2 / 7; // constitution-based bonus for the short races
+                target -= stats[(int)Abilities.Con] * 2 / 7; // constitution-based bonus for the short races
             if (attacker != null)
             {
                 if (attacker.IsEvil() && IsProtectedFromEvil ||
@@ -524,8 +524,8 @@ namespace HUtMSiTaPOttNR
                 if (target > val)
                     target = val;
             }
-            if (dexterityBonus && stats[(int)Stat.Dexterity] > 14)
-                target -= (stats[(int)Stat.Dexterity] - 14);
+            if (dexterityBonus && stats[(int)Abilities.Dex] > 14)
+                target -= (stats[(int)Abilities.Dex] - 14);
             if (attacker != null)
             {
                 if (attacker.IsEvil() && IsProtectedFromEvil ||
@@ -687,8 +687,8 @@ namespace HUtMSiTaPOttNR
                 if (target > val)
                     target = val;
             }
-            if (dexterityBonus && stats[(int)Stat.Dexterity] > 14)
-                target -= (stats[(int)Stat.Dexterity] - 14);
+            if (dexterityBonus && stats[(int)Abilities.Dex] > 14)
+                target -= (stats[(int)Abilities.Dex] - 14);
             if (attacker != null)
             {
                 if (attacker.IsEvil() && IsProtectedFromEvil ||
@@ -738,7 +738,7 @@ namespace HUtMSiTaPOttNR
             }
             target -= otherBonuses;
             if (race == CharRace.Dwarf || race == CharRace.Gnome || race == CharRace.Halfling)
-                target -= (int)(stats[(int)Stat.Constitution] / 3.5); // constitution-based bonus for the short races
+                target -= (int)(stats[(int)Abilities.Con] / 3.5); // constitution-based bonus for the short races
             // a natural 1 always fails regardless of circumstances
             if (target < 2)
                 target = 2;
@@ -900,17 +900,17 @@ namespace HUtMSiTaPOttNR
                 int poisonSave = 0;
                 // Only constitution above 18 helps: 19-20 gives 1, 21-22 gives 2, 23-24 gives 3,
                 // 25 and up gives 4.
-                if (stats[(int)Stat.Constitution] > 24)
+                if (stats[(int)Abilities.Con] > 24)
                     poisonSave += 4;
-                else if (stats[(int)Stat.Constitution] > 22)
+                else if (stats[(int)Abilities.Con] > 22)
                     poisonSave += 3;
-                else if (stats[(int)Stat.Constitution] > 20)
+                else if (stats[(int)Abilities.Con] > 20)
                     poisonSave += 2;
-                else if (stats[(int)Stat.Constitution] > 18)
+                else if (stats[(int)Abilities.Con] > 18)
                     poisonSave += 1;
 
                 if (race == CharRace.Halfling)
-                    poisonSave += (int)(stats[(int)Stat.Constitution] / 3.5); // constitution-based bonus for halflings
+                    poisonSave += (int)(stats[(int)Abilities.Con] / 3.5); // constitution-based bonus for halflings
                 return poisonSave;
             }
         }
@@ -945,7 +945,7 @@ namespace HUtMSiTaPOttNR
         /// based on character class and level.
         /// </summary>
         /// <returns>true if the saving throw was made; false otherwise.</returns>
-        public bool SaveVsPoison(Monster attacker, bool dexterityBonus, int plusOrMinus)
+        public bool SaveVsPoison(Monster attacker, bool dexterityBonus = false, int plusOrMinus = 0)
         {
             // A character with no classes saves vs. poison on 20, needing a natural 20.
             int target = 20;
@@ -956,8 +956,8 @@ namespace HUtMSiTaPOttNR
                     target = val;
             }
             target -= plusOrMinus;
-            if (dexterityBonus && stats[(int)Stat.Dexterity] > 14)
-                target -= (stats[(int)Stat.Dexterity] - 14);
+            if (dexterityBonus && stats[(int)Abilities.Dex] > 14)
+                target -= (stats[(int)Abilities.Dex] - 14);
             if (attacker != null)
             {
                 if (attacker.IsEvil() && IsProtectedFromEvil ||
@@ -1044,23 +1044,23 @@ namespace HUtMSiTaPOttNR
             get
             {
                 // Scores above 17 all give +4; scores of 1 or below give -6.
-                if (stats[(int)Stat.Wisdom] <= 1)
+                if (stats[(int)Abilities.Wis] <= 1)
                     return -6;
-                else if (stats[(int)Stat.Wisdom] == 2)
+                else if (stats[(int)Abilities.Wis] == 2)
                     return -4;
-                else if (stats[(int)Stat.Wisdom] == 3)
+                else if (stats[(int)Abilities.Wis] == 3)
                     return -3;
-                else if (stats[(int)Stat.Wisdom] == 4)
+                else if (stats[(int)Abilities.Wis] == 4)
                     return -2;
-                else if (stats[(int)Stat.Wisdom] <= 7)
+                else if (stats[(int)Abilities.Wis] <= 7)
                     return -1;
-                else if (stats[(int)Stat.Wisdom] <= 14)
+                else if (stats[(int)Abilities.Wis] <= 14)
                     return 0;
-                else if (stats[(int)Stat.Wisdom] == 15)
+                else if (stats[(int)Abilities.Wis] == 15)
                     return 1;
-                else if (stats[(int)Stat.Wisdom] == 16)
+                else if (stats[(int)Abilities.Wis] == 16)
                     return 2;
-                else if (stats[(int)Stat.Wisdom] == 17)
+                else if (stats[(int)Abilities.Wis] == 17)
                     return 3;
                 else
                     return 4;

@@ -405,7 +405,7 @@ namespace HUtMSiTaPOttNR
 			{
 				// d4 times 5 gives 5, 10, 15 or 20 rounds. The roll and message happen even when
 				// immunity then blocks it.
-				int roundsUnableToAct = this.DieRoll(DieType.d4) * 5;
+				int roundsUnableToAct = DieRoll(DieType.d4) * 5;
 
 				Console.WriteLine("You are paralyzed for " + roundsUnableToAct + " melee rounds!");
 
@@ -431,7 +431,7 @@ namespace HUtMSiTaPOttNR
 				target.Name != "rakshasa" &&
 				!target.SaveVsPoison())
 			{
-				int roundsUnableToAct = this.DieRoll(DieType.d4) * 5;
+				int roundsUnableToAct = DieRoll(DieType.d4) * 5;
 
 				Console.WriteLine("The cube paralyzes its target for " + roundsUnableToAct + " melee rounds.");
 
@@ -457,7 +457,7 @@ namespace HUtMSiTaPOttNR
 				if (this.IsImmuneToParalysis)
 					Console.WriteLine("Or you would be, if you weren't protected from paralysis.");
 				else
-					this.roundsIncapacitated = this.DieRoll(DieType.d6) + 2;
+					this.roundsIncapacitated = DieRoll(DieType.d6) + 2;
 			}
 
 			return true;
@@ -474,7 +474,7 @@ namespace HUtMSiTaPOttNR
 				target.Name != "elf" &&
 				!target.SaveVsPoison())
 			{
-				int roundsUnableToAct = this.DieRoll(DieType.d6) + 2;
+				int roundsUnableToAct = DieRoll(DieType.d6) + 2;
 
 				Console.WriteLine("The ghoul's touch paralyzes its target for " + roundsUnableToAct + " rounds.");
 
@@ -498,7 +498,7 @@ namespace HUtMSiTaPOttNR
 					Console.WriteLine("Or you would be, if you weren't protected from paralysis.");
 				else
 				{
-					this.DieRoll(DieType.d6);
+					DieRoll(DieType.d6);
 					Console.WriteLine("Unable to defend yourself, the ghast tears you limb from limb!");
 					return false;
 				}
@@ -516,7 +516,7 @@ namespace HUtMSiTaPOttNR
 				!target.SaveVsPoison())
 			{
 				// The ghast's paralysis on a monster lasts 5 to 10 rounds.
-				int roundsUnableToAct = this.DieRoll(DieType.d6) + 4;
+				int roundsUnableToAct = DieRoll(DieType.d6) + 4;
 
 				Console.WriteLine("The ghast's touch paralyzes its target for " + roundsUnableToAct + " rounds.");
 
@@ -536,7 +536,7 @@ namespace HUtMSiTaPOttNR
 			if (toHitDieRoll == 20)
 			{
 				Console.WriteLine("Its jaws latch onto you for double damage!");
-				return this.PlayerTakeDamage(this.DieRoll(DieType.d8), 1, DamageType.Normal, false);
+				return this.PlayerTakeDamage(DieRoll(DieType.d8), 1, DamageType.Normal, false);
 			}
 
 			return true;
@@ -667,7 +667,7 @@ namespace HUtMSiTaPOttNR
 			{
 				Console.WriteLine("The ape has hit you with both hands!  It rends you!");
 
-				if (!this.PlayerTakeDamage(this.DieRoll(DieType.d8), 1, DamageType.Normal, false))
+				if (!this.PlayerTakeDamage(DieRoll(DieType.d8), 1, DamageType.Normal, false))
 					return false;
 			}
 
@@ -685,7 +685,7 @@ namespace HUtMSiTaPOttNR
 				if (monster.stateVariable == 2)
 				{
 					Console.WriteLine("The ape has hit the " + target.FullName + " with both hands!  It rends it!");
-					target.TakeDamage(this.DieRoll(DieType.d8), DamageType.Normal, 1, null, 10, null, monster);
+					target.TakeDamage(DieRoll(DieType.d8), DamageType.Normal, 1, null, 10, null, monster);
 				}
 			}
 		}
@@ -706,7 +706,7 @@ namespace HUtMSiTaPOttNR
 
 						Console.WriteLine("Oh no!  You are being hugged!  The horror!");
 
-						if (!this.PlayerTakeDamage(this.DieRoll(DieType.d8x2), 2, DamageType.Normal, false))
+						if (!this.PlayerTakeDamage(DieRoll(DieType.d8x2), 2, DamageType.Normal, false))
 							return false;
 					}
 				}
@@ -729,7 +729,7 @@ namespace HUtMSiTaPOttNR
 
 						Console.WriteLine("The owlbear gives " + this.MonsterFullNameWithOrdinal(target) + " a great big hug.");
 
-						target.TakeDamage(this.DieRoll(DieType.d8x2), DamageType.Normal, 2, null, toHitDieRoll, null, monster);
+						target.TakeDamage(DieRoll(DieType.d8x2), DamageType.Normal, 2, null, toHitDieRoll, null, monster);
 					}
 				}
 			}
@@ -942,7 +942,7 @@ namespace HUtMSiTaPOttNR
 			if (toHitDieRoll == 20)
 			{
 				Console.WriteLine("Both the lizard's's jaws clamp down on you for double damage!");
-				return this.PlayerTakeDamage(this.DieRoll(DieType.d6x2), 2, DamageType.Normal, false);
+				return this.PlayerTakeDamage(DieRoll(DieType.d6x2), 2, DamageType.Normal, false);
 			}
 
 			return true;
@@ -956,7 +956,7 @@ namespace HUtMSiTaPOttNR
 			if (this.race == CharRace.Human)
 			{
 				Console.WriteLine("The minotaur head-butts you!");
-				return this.PlayerTakeDamage(this.DieRoll(DieType.d4), 1, DamageType.Normal, false);
+				return this.PlayerTakeDamage(DieRoll(DieType.d4), 1, DamageType.Normal, false);
 			}
 
 			return true;
@@ -1100,7 +1100,7 @@ namespace HUtMSiTaPOttNR
 							return true;
 					}
 					
-					int damage = this.DieRoll(damageDieType);
+					int damage = DieRoll(damageDieType);
 					
 					Console.WriteLine("It's so deadly that even though you made your saving throw,");
 					Console.WriteLine("you still take " + damage + " damage from it!");
@@ -1150,12 +1150,12 @@ namespace HUtMSiTaPOttNR
 						return;
 				}
 
-				int damage = this.DieRoll(damageDieType);
+				int damage = DieRoll(damageDieType);
 
 				Console.WriteLine("The snake's poison is so deadly that even though its target made its saving");
 				Console.WriteLine("throw, it still takes " + damage + " damage from it.");
 				// The dice count passed along matches the die type: 1, 2 or 3.
-				target.TakeDamage(damage, DamageType.Normal, this.DieRollNumberOfDice(damageDieType), null, toHitDieRoll, null, monster);
+				target.TakeDamage(damage, DamageType.Normal, DieRollNumberOfDice(damageDieType), null, toHitDieRoll, null, monster);
 			}
 		}
 
@@ -1246,7 +1246,7 @@ namespace HUtMSiTaPOttNR
 			if (this.roundsIncapacitated == 0 && !this.ImmuneToNonGaseousPoison && !this.SaveVsPoison(monster))
 			{
 				Console.WriteLine("The venom on her dagger is so painful, you faint!");
-				this.roundsIncapacitated = this.DieRoll(DieType.d6);
+				this.roundsIncapacitated = DieRoll(DieType.d6);
 				return true;
 			}
 
@@ -1263,7 +1263,7 @@ namespace HUtMSiTaPOttNR
 			else if (target.roundsUnableToAct == 0 && !target.SaveVsPoison(0))  // no adjustment to saving throw
 			{
 				Console.WriteLine("The venom on her dagger makes her target faint!");
-				target.roundsUnableToAct = this.DieRoll(DieType.d6);
+				target.roundsUnableToAct = DieRoll(DieType.d6);
 			}
 		}
 

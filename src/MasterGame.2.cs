@@ -319,7 +319,7 @@ namespace HUtMSiTaPOttNR
             {
                 foreach (var gmi in this.magicItems)
                 {
-                    if (gmi.whereWorn != MagicItemWearSlot.NotWorn  &&  gmi.BracersOfDefenseAC < 10)
+                    if (gmi.whereWorn != MagicItemWearSlot.None  &&  gmi.BracersOfDefenseAC < 10)
                         return gmi.BracersOfDefenseAC;
                 }
                 return 10;
@@ -455,8 +455,8 @@ namespace HUtMSiTaPOttNR
             {
                 if (this.ActiveClassesInclude(CharClass.Monk))
                     return 0;  // Monks have a built-in armor-class benefit from their Dexterity
-                int dex = this.stats[(int)StatName.Dexterity];
-                if (this.ActiveClassesInclude(CharClass.Barbarian)  &&  (this.armor == null || this.armor.Bulk == ArmorBulk.None))
+                int dex = this.stats[(int)Abilities.Dex];
+                if (this.ActiveClassesInclude(CharClass.Barbarian)  &&  (this.armor == null || this.armor.Bulk == ArmorBulk.Non))
                     return 2 * (14 - dex);  // Barbarians function normally when not wearing armor
                 // Dexterity 3 falls into the 7 - dex branch, giving +4 between the 5 at DEX 2 and
                 // the +3 at DEX 4.
@@ -475,7 +475,7 @@ namespace HUtMSiTaPOttNR
         {
             get
             {
-                int dex = this.stats[(int)StatName.Dexterity];
+                int dex = this.stats[(int)Abilities.Dex];
                 // Example: 3 DEX gives -3, 5 gives -1, 16 gives +1, 17 gives +2.
                 if (dex <= 1)
                     return -6;

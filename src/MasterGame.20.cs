@@ -164,11 +164,11 @@ namespace HUtMSiTaPOttNR
 				Console.WriteLine("The bone devil reels it in and whacks it with its barbed tail!");
 				target.TakeDamage(DieRoll(DieType.d4x2),
 					DamageType.Normal,
-					attackOrdinal: 2,
-					opponentWeapon: null,
-					toHitDieRoll: toHitDieRoll,
-					inflictingItem: null,
-					inflictingMonster: monster);
+					damageDice: 2,
+					w: null,
+					roll: toHitDieRoll,
+					spell: null,
+					attacker: monster);
 			}
 		}
 
@@ -723,11 +723,11 @@ namespace HUtMSiTaPOttNR
 				// the values passed in.
 				target.TakeDamage(target.MaxHP / 4,
 					DamageType.Normal,
-					attackOrdinal: 1,
-					opponentWeapon: null,
-					toHitDieRoll: 10,
-					inflictingItem: null,
-					inflictingMonster: monster);
+					damageDice: 1,
+					w: null,
+					roll: 10,
+					spell: null,
+					attacker: monster);
 			}
 		}
 
@@ -861,11 +861,11 @@ namespace HUtMSiTaPOttNR
 
 			target.TakeDamage(DieRoll(DieType.d6x3),
 				DamageType.Normal,
-				attackOrdinal: 3,
-				opponentWeapon: null,
-				toHitDieRoll: toHitDieRoll,
-				inflictingItem: null,
-				inflictingMonster: monster);
+				damageDice: 3,
+				w: null,
+				roll: toHitDieRoll,
+				spell: null,
+				attacker: monster);
 		}
 
 		bool Baalzebul_SpecialAttack(Monster monster, int attackOrdinal, int toHitDieRoll)
@@ -976,12 +976,12 @@ namespace HUtMSiTaPOttNR
 								// The curse gives -1 to attack for 6 rounds, with no change to
 								// damage or saves.
 								monster.temporaryAdjustments.Add(new Monster.TemporaryAdjustment(
-									attackAdjustment: -1,
-									damageReduction: 0,
-									savingThrowAdjustment: 0,
-									savingThrowMultiplier: 1.0,
+									toHitAdj: -1,
+									ACadj: 0,
+									savingThrowAdj: 0,
+									dmgMultiplier: 1.0,
 									rounds: 6,
-									desc: "curse"));
+									reason: "curse"));
 							}
 						}
 					}

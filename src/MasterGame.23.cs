@@ -10,7 +10,7 @@ namespace HUtMSiTaPOttNR {
             // ChooseTarget(false) is dereferenced without a check, so this spell assumes it always
             // returns a monster.
             Monster testMonster = ChooseTarget(false);
-            if ( testMonster.Category != Monster.MonsterCategory.NonPersonMammal && testMonster.Category != Monster.MonsterCategory.NonMammalAnimal ) {
+            if ( testMonster.Category != MonsterCategory.NonPersonMammal && testMonster.Category != MonsterCategory.NonMammalAnimal ) {
                 Console.WriteLine("A " + testMonster.ToString() + " isn't an animal, " + name + " the non-zoologist!");
             }
             else if ( testMonster.Intelligence < 1 ) {
@@ -72,7 +72,7 @@ namespace HUtMSiTaPOttNR {
 
         public bool Cast_CharmPersonOrMammal( Spell spell ) {
             Monster testMonster = ChooseTarget( false );
-            if ( testMonster.Category != Monster.MonsterCategory.Person && testMonster.Category != Monster.MonsterCategory.NonPersonMammal ) {
+            if ( testMonster.Category != MonsterCategory.Person && testMonster.Category != MonsterCategory.NonPersonMammal ) {
                 Console.WriteLine("A " + testMonster.Name + " isn't a person OR a mammal.  Sheesh!");
             }
             else if ( testMonster.Name == "doppleganger" ) {
@@ -89,7 +89,7 @@ namespace HUtMSiTaPOttNR {
                 // gives elves the stated 90% resistance.
                 Console.WriteLine("Elves are 90% resistant to charm and sleep spells, you know.");
             }
-            else if ( testMonster.SaveVsMagic( testMonster.dolorPenalty, Weapon.DamageType.Normal ) ) {
+            else if ( testMonster.SaveVsMagic( testMonster.dolorPenalty, DamageType.Normal ) ) {
                 Console.WriteLine("The lucky so-and-so, (s)he made his/her saving throw!");
             }
             else {
@@ -169,7 +169,7 @@ namespace HUtMSiTaPOttNR {
 
             // The blade replaces any earlier pseudoweapon. It lasts one round per caster level,
             // counted by pseudoweaponRoundsRemaining.
-            pseudoweapon = new Weapon( "flame blade", Monster.DieType.d4_4, Monster.DieType.d4_4, 0, 0, Weapon.SpecialPower.FlameBlade, false, false, false, 0.0, 0, false );
+            pseudoweapon = new Weapon( "flame blade", DieType.d4_4, DieType.d4_4, 0, 0, Weapon.SpecialPower.FlameBlade, false, false, false, 0.0, 0, false );
             pseudoweaponRoundsRemaining = spell.CasterLevel;
 
             // The attack result is passed straight back, so a false return from
@@ -185,7 +185,7 @@ namespace HUtMSiTaPOttNR {
             else {
                 // d4x2 is taken here as two d4 rolls, giving 2 to 8 berries. These are added to
                 // the existing stock, not replacing it.
-                int berriesMade = DieRoll( Monster.DieType.d4x2 );
+                int berriesMade = DieRoll( DieType.d4x2 );
                 Console.WriteLine( "You turn " + berriesMade + " berries into magic berries." );
                 goodberries += berriesMade;
             }
@@ -201,7 +201,7 @@ namespace HUtMSiTaPOttNR {
         public bool Cast_LocatePlants( Spell spell ) {
             // The Count check guards the index, since this spell can be cast with no monsters
             // present.
-            if ( monsters.Count > 0 && monsters[0].Category == Monster.MonsterCategory.Plant ) {
+            if ( monsters.Count > 0 && monsters[0].Category == MonsterCategory.Plant ) {
                 Console.WriteLine( "You locate plants right under your nose." );
             }
             else {
@@ -232,7 +232,7 @@ namespace HUtMSiTaPOttNR {
         public bool Cast_Trip( Spell spell ) {
             Console.WriteLine("A piece of discarded rope on the floor rises imperceptibly.");
             Console.WriteLine("All the monsters trip over it, making themselves look like klutzes.");
-            program.Program.PlayAudioFile("WahWah.mid", true);
+            Program.PlayAudioFile("WahWah.mid", true);
             // Clearing continueCurrentRound makes the monsters lose the rest of this round.
             continueCurrentRound = false;
             return true;
@@ -266,7 +266,7 @@ namespace HUtMSiTaPOttNR {
             else if ( diseases > 0 ) {
                 Console.WriteLine("You are cured of one disease!");
                 --diseases;
-                program.Program.PlayAudioFile("LevelGain.mid", true);
+                Program.PlayAudioFile("LevelGain.mid", true);
             }
             else {
                 Console.WriteLine("You don't have any diseases.  Except perhaps for absentmindedness.");
@@ -277,7 +277,7 @@ namespace HUtMSiTaPOttNR {
         public bool Cast_HoldAnimal( Spell spell ) {
             // monsters[0] is read without a count check, so an empty monsters list would throw
             // here.
-            if ( monsters[0].Category != Monster.MonsterCategory.NonPersonMammal && monsters[0].Category != Monster.MonsterCategory.NonMammalAnimal ) {
+            if ( monsters[0].Category != MonsterCategory.NonPersonMammal && monsters[0].Category != MonsterCategory.NonMammalAnimal ) {
                 Console.WriteLine("A " + monsters[0].Name + " isn't a \"person\", " + name + " the dweebasaurus!");
             }
             else if ( monsters[0].Name == "banshee" ) {
@@ -299,7 +299,7 @@ namespace HUtMSiTaPOttNR {
                 for ( int n = 0; n < num; n++ ) {
                     // The save modifier is num - 4, which ranges from -3 for one target to 0 for
                     // four targets. Fewer targets make each save harder.
-                    if ( threats[n].SaveVsMagic( num - 4, Weapon.DamageType.Normal ) ) {
+                    if ( threats[n].SaveVsMagic( num - 4, DamageType.Normal ) ) {
                         Console.WriteLine("The lucky so-and-so, (s)he made his/her saving throw!");
                     }
                     else {
@@ -307,7 +307,7 @@ namespace HUtMSiTaPOttNR {
                         // int.MaxValue damage guarantees the kill once the save fails. A false
                         // return means the player died during the damage resolution, so the spell
                         // stops at once.
-                        if ( threats[n].TakeDamage( int.MaxValue, Weapon.DamageType.Normal, 1, wielded, 10, null, null ) == false ) {
+                        if ( threats[n].TakeDamage( int.MaxValue, DamageType.Normal, 1, wielded, 10, null, null ) == false ) {
                             return false; // You died.
                         }
                     }
@@ -358,7 +358,7 @@ namespace HUtMSiTaPOttNR {
             Console.WriteLine("weed growing through the stone-and-mortar of this dungeon's floor.");
             
             // monsters[0] is read without a count check.
-            if ( monsters[0].Category == Monster.MonsterCategory.Plant ) {
+            if ( monsters[0].Category == MonsterCategory.Plant ) {
                 Console.WriteLine( "There IS a " + monsters[0].FullName + " here, but making IT grow bigger" );
                 Console.WriteLine( "would probably not be to your advantage." );
             }
@@ -566,7 +566,7 @@ namespace HUtMSiTaPOttNR {
                     Console.WriteLine("Ahhhhhhhhh.");
                     // d8x2 is taken here as two d8 rolls plus 1, so 3 to 17 points are healed. The
                     // mummy disease blocks healing entirely.
-                    HealDamage( DieRoll( Monster.DieType.d8x2 ) + 1 );
+                    HealDamage( DieRoll( DieType.d8x2 ) + 1 );
                 }
             }
             return true;
@@ -583,7 +583,7 @@ namespace HUtMSiTaPOttNR {
             foreach ( Monster monst in monsters ) {
                 // Banshees are excluded by name even when their category is Plant, which matches
                 // their listed immunity to hold spells.
-                if ( monst.playerCharacterFriendlyRoundsRemaining <= 0 && monst.Category == Monster.MonsterCategory.Plant && monst.Name != "banshee" ) {
+                if ( monst.playerCharacterFriendlyRoundsRemaining <= 0 && monst.Category == MonsterCategory.Plant && monst.Name != "banshee" ) {
                     plants.Add( monst );
                     // At most four hostile plants are collected, in list order.
                     if ( plants.Count >= 4 ) {
@@ -611,7 +611,7 @@ namespace HUtMSiTaPOttNR {
                 }
 
                 foreach ( Monster victim in plants ) {
-                    if ( victim.SaveVsMagic( -penalty, Weapon.DamageType.Normal ) ) {
+                    if ( victim.SaveVsMagic( -penalty, DamageType.Normal ) ) {
                         Console.WriteLine("The lucky so-and-so, " + MonsterFullNameWithOrdinal( victim, false ) + " made its saving throw!");
                     }
                     else {
@@ -634,7 +634,7 @@ namespace HUtMSiTaPOttNR {
 
         public bool Cast_PlantDoor( Spell spell ) {
             foreach ( Monster monst in monsters ) {
-                if ( monst.Category == Monster.MonsterCategory.Plant ) {
+                if ( monst.Category == MonsterCategory.Plant ) {
                     Console.WriteLine( "The " + monst.FullName + " doesn't like you trying to hide inside it." );
                     return true;
                 }
@@ -650,7 +650,7 @@ namespace HUtMSiTaPOttNR {
             else {
                 // The damage is rolled once and applied the same to every monster. Friendly
                 // monsters are damaged too.
-                int firepower = DieRoll( Monster.DieType.d4 );
+                int firepower = DieRoll( DieType.d4 );
                 Console.WriteLine( "You create a 12-foot-by-12-foot cheery blaze, which does " + firepower );
                 Console.WriteLine( "damage points to everyone standing in it." );
 
@@ -666,7 +666,7 @@ namespace HUtMSiTaPOttNR {
                 // monsters list.
                 List<Monster> noobs = new List<Monster>( monsters );
                 foreach ( Monster noob in noobs ) {
-                    if ( noob.TakeDamage( firepower, Weapon.DamageType.Heat, 1, null, 10, spell, null ) == false ) {
+                    if ( noob.TakeDamage( firepower, DamageType.Heat, 1, null, 10, spell, null ) == false ) {
                         return false; // You died.
                     }
                 }
@@ -702,11 +702,11 @@ namespace HUtMSiTaPOttNR {
                         anInsect = true;
                         // A successful save lets the insect through, but it takes d6 damage. A
                         // failed save only pacifies it.
-                        if ( monst.SaveVsMagic( 0, Weapon.DamageType.Normal ) ) {
-                            int shock = DieRoll( Monster.DieType.d6 );
+                        if ( monst.SaveVsMagic( 0, DamageType.Normal ) ) {
+                            int shock = DieRoll( DieType.d6 );
                             Console.WriteLine( MonsterFullNameWithOrdinal( monst, true ) + " overcomes your barrier, but takes " + shock + " damage doing so." );
 
-                            if ( monst.TakeDamage( shock, Weapon.DamageType.Normal, 1, null, 10, spell, null ) == false ) {
+                            if ( monst.TakeDamage( shock, DamageType.Normal, 1, null, 10, spell, null ) == false ) {
                                 return false; // You died.
                             }
                         }
@@ -729,7 +729,7 @@ namespace HUtMSiTaPOttNR {
             foreach ( Monster monst in monsters ) {
                 // Only the first qualifying plant answers. Plants with Intelligence below 1 do not
                 // count.
-                if ( monst.playerCharacterFriendlyRoundsRemaining <= 0 && monst.Intelligence >= 1 && monst.Category == Monster.MonsterCategory.Plant ) {
+                if ( monst.playerCharacterFriendlyRoundsRemaining <= 0 && monst.Intelligence >= 1 && monst.Category == MonsterCategory.Plant ) {
                     Console.WriteLine( "DRUID: Hi, how are you?" );
                     Console.WriteLine( "PLANT: Oh, lousy.  I haven't had anything to eat in over ten years." );
                     Console.WriteLine( "DRUID: Oh, I'm sorry to hear that." );
@@ -744,7 +744,7 @@ namespace HUtMSiTaPOttNR {
         public bool Cast_AnimalGrowth( Spell spell ) {
             // Druid casters get twice the duration. For example, level 7 gives 14 as a druid and 7
             // otherwise.
-            int fightingStrength = spell.SpellClass == MonsterCatalogEntry.CharClass.Druid ? (2*spell.CasterLevel) : spell.CasterLevel;
+            int fightingStrength = spell.SpellClass == CharClass.Druid ? (2*spell.CasterLevel) : spell.CasterLevel;
 
             // Any dispel cancels both the growth and the shrink branch before any monster changes.
             foreach ( Monster monst in monsters ) {
@@ -760,7 +760,7 @@ namespace HUtMSiTaPOttNR {
                 int affected = 0;
                 foreach ( Monster snackAppetizer in monsters ) {
                     if ( snackAppetizer.playerCharacterFriendlyRoundsRemaining <= 0 ) {
-                        if ( snackAppetizer.Category == Monster.MonsterCategory.NonPersonMammal || snackAppetizer.Category == Monster.MonsterCategory.NonMammalAnimal ) {
+                        if ( snackAppetizer.Category == MonsterCategory.NonPersonMammal || snackAppetizer.Category == MonsterCategory.NonMammalAnimal ) {
                             // HitPoints are halved every time the spell is cast, but the damage
                             // adjustment is added only if none with this spell's name exists.
                             // Repeat casts shrink HP again without stacking the damage factor.
@@ -789,7 +789,7 @@ namespace HUtMSiTaPOttNR {
                     // Growth affects only friendly animals, and shrinking affects only hostile
                     // ones.
                     if ( grandma.playerCharacterFriendlyRoundsRemaining > 0 ) {
-                        if ( grandma.Category == Monster.MonsterCategory.NonPersonMammal || grandma.Category == Monster.MonsterCategory.NonMammalAnimal ) {
+                        if ( grandma.Category == MonsterCategory.NonPersonMammal || grandma.Category == MonsterCategory.NonMammalAnimal ) {
                             // HitPoints double on each casting, while the adjustment is added only
                             // once, as in the reversed branch.
                             grandma.HitPoints *= 2;
@@ -833,7 +833,7 @@ namespace HUtMSiTaPOttNR {
         public bool Cast_AntiPlantShell( Spell spell ) {
             bool effectSeen = false;
             foreach ( Monster monst in monsters ) {
-                if ( monst.playerCharacterFriendlyRoundsRemaining <= 0 && monst.Category == Monster.MonsterCategory.Plant ) {
+                if ( monst.playerCharacterFriendlyRoundsRemaining <= 0 && monst.Category == MonsterCategory.Plant ) {
                     monst.cantAttackUnlessAttacked = true;
                     effectSeen = true;
                 }
@@ -913,14 +913,14 @@ namespace HUtMSiTaPOttNR {
         public bool Cast_AntiAnimalShell( Spell spell ) {
             bool effectSeen = false;
             foreach ( Monster monst in monsters ) {
-                // The check is by category: Person, mammal, non-mammal animal, Normal and Mimic
+                // The check is by category: Person, mammal, non-mammal animal, None and Mimic
                 // count as animal matter, and Plant does not.
                 if ( monst.playerCharacterFriendlyRoundsRemaining <= 0 && (
-                       monst.Category == Monster.MonsterCategory.Person
-                    || monst.Category == Monster.MonsterCategory.NonPersonMammal
-                    || monst.Category == Monster.MonsterCategory.NonMammalAnimal
-                    || monst.Category == Monster.MonsterCategory.Normal
-                    || monst.Category == Monster.MonsterCategory.Mimic
+                       monst.Category == MonsterCategory.Person
+                    || monst.Category == MonsterCategory.NonPersonMammal
+                    || monst.Category == MonsterCategory.NonMammalAnimal
+                    || monst.Category == MonsterCategory.None
+                    || monst.Category == MonsterCategory.Mimic
                 )) {
                     monst.cantAttackUnlessAttacked = true;
                     effectSeen = true;

@@ -835,9 +835,9 @@ namespace HUtMSiTaPOttNR
     private bool WillOWisp_TakeDamageDelegate(Monster monster, int damage, DamageType damageType, int damageDice,
                                               Weapon w, int toHitDieRoll, Spell spell, out int damageToContinueTaking, Monster attacker)
     {
-      // Any damage type other than None, or any spell, deals nothing. This applies to every listed
+      // Any damage type other than Normal, or any spell, deals nothing. This applies to every listed
       // spell, including the ones named in the message.
-      if (damageType != DamageType.None || spell != null)
+      if (damageType != DamageType.Normal || spell != null)
       {
         Console.WriteLine("The only spells a will-o-the-wisp is affected by are");
         Console.WriteLine("protection from evil, magic missile, and maze.");
@@ -870,7 +870,7 @@ namespace HUtMSiTaPOttNR
     private bool Ghost_TakeDamageDelegate(Monster monster, int damage, DamageType damageType, int damageDice,
                                           Weapon w, int toHitDieRoll, Spell spell, out int damageToContinueTaking, Monster attacker)
     {
-      if (damageType != DamageType.None)
+      if (damageType != DamageType.Normal)
       {
         Console.WriteLine("Ghosts can only be affected by spells if the caster is ethereal.");
         Console.WriteLine("Are you ethereal?  I didn't think so.");

@@ -365,7 +365,7 @@ namespace HUtMSiTaPOttNR {
 				classAbility.timesUsedThisCombat = 0;
 			}
 			
-			if (monsters[0].TurningType != MonsterTurningType.NotPossibleToTurn && 
+			if (monsters[0].TurningType != UndeadTurningType.None && 
 					ClericLevelForUndeadTurning() > 0) {
 				Console.WriteLine("Realizing that " + monsters[0].Name + "s are undead/lower-planes dwellers,");
 				Console.WriteLine("and that you are a cleric or paladin, and having at least an ounce of wit,");
@@ -386,7 +386,7 @@ namespace HUtMSiTaPOttNR {
 			// to share its name and initiative behaviour.
 			if (monsters[0].Name == "kobold" || monsters[0].Name == "troglodyte") {
 				if (monsters.Count == 1) {
-					if (monsters[0].Size == MonsterSize.Tiny) {
+					if (monsters[0].Size == MonsterSize.Small) {
 						Console.WriteLine("The little brat hurls a javelin at you!");
 					}
 					else {

@@ -534,7 +534,7 @@ namespace HUtMSiTaPOttNR
 					return 10;
 				case(DieType.d6x12):
 					return 12;
-				case (DieType.d4x20):
+				case (DieType.d4x20): case (DieType.d6x20):
 					return 20;
 				case (DieType.d4x30):
 					return 30;
@@ -649,6 +649,7 @@ namespace HUtMSiTaPOttNR
 					return 12;
 
 				case (DieType.d4x20):
+				case (DieType.d6x20):
 					return 20;
 
 				case (DieType.d4x30):
@@ -802,6 +803,9 @@ namespace HUtMSiTaPOttNR
 
 				case(DieType.d6x12):
 					return 72;
+
+				case(DieType.d6x20):
+					return 120;
 					
 				case(DieType.d8x10):
 				case (DieType.d4x20):
@@ -971,6 +975,8 @@ namespace HUtMSiTaPOttNR
 					return "10d6";
 				case(DieType.d6x12):
 					return "12d6";
+				case(DieType.d6x20):
+					return "20d6";
 			
 				default:
 					return "no dice";

@@ -124,6 +124,7 @@ namespace HUtMSiTaPOttNR {
                 case DieType.d6x9:
                 case DieType.d6x10:
                 case DieType.d6x12:
+                case DieType.d6x20:
                     // The number of dice comes from the kind. Each die adds 1 to 6, so d6x3 totals
                     // between 3 and 18.
                     int num_d6s = DieRollNumberOfDice(d);

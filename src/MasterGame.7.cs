@@ -94,7 +94,7 @@ namespace HUtMSiTaPOttNR
 				new MonsterCatalogEntry("skeleton", HitDieType.d8, 0, 7, 1, new DieType[]
 				{
 					DieType.d6
-				}, DamageType.Normal, Alignment.Neutral, 0, MonsterSize.Medium, MonsterCategory.Undead, MonsterInitiativeType.Normal, UndeadTurningType.Skeleton, 0, 0, null, null, null, new Monster.SpecialTakeDamage(this.Skeleton_TakeDamageDelegate), false, false, 14, 1, TreasureType.Nothing),
+				}, DamageType.Normal, Alignment.Neutral, 0, MonsterSize.Medium, MonsterCategory.Undead, MonsterInitiativeType.Normal, UndeadTurningType.Skeleton, 0, 0, null, null, null, null, new Monster.SpecialTakeDamage(this.Skeleton_TakeDamageDelegate), false, false, 14, 1, TreasureType.Nothing),
 				// zombie
 				new MonsterCatalogEntry("zombie", HitDieType.d8x2, 0, 8, 1, new DieType[]
 				{

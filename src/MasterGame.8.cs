@@ -3,22 +3,8 @@ using System;
 namespace HUtMSiTaPOttNR
 {
     /** A "master adventure" levels as a group. */
-    public class MasterGame
+    public partial class MasterGame
     {
-        public string name;
-
-        /** The characters in the player's party. */
-        public CharClassInfo[] classes;
-
-        /** The master list of armor that exists in the game. */
-        public ArmorCatalogEntry[] armorCatalog;
-
-        /// <summary>
-        /// This must be assigned before PickRandomArmorSize is called, since nothing here creates
-        /// it.
-        /// </summary>
-        public static Random rnd;
-
         /**
          * Look up an armor type by name in the master list.
          */

@@ -288,7 +288,7 @@ namespace HUtMSiTaPOttNR
                 {
                     Console.WriteLine("Ahhhhhhhhh.");
                     // This heals 3d8 + 3, which ranges from 6 to 27.
-                    this.HealDamage(this.DieRoll(DieType.d8x3) + 3);
+                    this.HealDamage(DieRoll(DieType.d8x3) + 3);
                 }
             }
             return true;
@@ -854,7 +854,7 @@ namespace HUtMSiTaPOttNR
                 {
                     Console.WriteLine("Ahhhhhhhhh.");
                     // This heals everything except 1d4 points of damage.
-                    this.HealAllDamageExcept(this.DieRoll(DieType.d4));
+                    this.HealAllDamageExcept(DieRoll(DieType.d4));
                 }
             }
             return true;

@@ -178,7 +178,7 @@ namespace HUtMSiTaPOttNR
                 // The plain arrow damage applies only to monsters that need at most a +1 weapon to
                 // hit; the acid damage below is checked separately.
                 if ((monster.WeaponPlusRequiredToHit <= 1) &&
-                    (!monster.TakeDamage(DieRoll(MasterGame.DieType.d4_1), MasterGame.DamageType.Normal, 1, null, attackRoll)))
+                    (!monster.TakeDamage(DieRoll(DieType.d4_1), DamageType.Normal, 1, null, attackRoll)))
                 {
                     return (false);
                 }
@@ -186,7 +186,7 @@ namespace HUtMSiTaPOttNR
                 // The monster may have died from the first hit and been removed from the list, so
                 // the acid damage is applied only while it is still present.
                 if ((this.monsters.Contains(monster)) &&
-                    (!monster.TakeDamage(DieRoll(MasterGame.DieType.d4x2), MasterGame.DamageType.Acid, 2, null, attackRoll, spell)))
+                    (!monster.TakeDamage(DieRoll(DieType.d4x2), DamageType.Acid, 2, null, attackRoll, spell)))
                 {
                     return (false);
                 }
@@ -240,8 +240,8 @@ namespace HUtMSiTaPOttNR
             // the caster level in rounds, and is flagged as a spell so it is not a real monster.
             for (int i = 0; i < numImages; i++)
             {
-                Monster monster = new Monster("duplicate", HitDieType.d1, 0, AC(), 0, new MasterGame.DieType[0],
-MasterGame.DamageType.Normal, Alignment.Neutral, this.stats[1], MonsterSize.Medium, MonsterCategory.Person,
+                Monster monster = new Monster("duplicate", HitDieType.d1, 0, AC(), 0, new DieType[0],
+DamageType.Normal, Alignment.Neutral, this.stats[1], MonsterSize.Medium, MonsterCategory.Person,
 MonsterInitiativeType.Normal, UndeadTurningType.None, 0, 0, null, null, null, null, null,
 false, false, 0, 0, TreasureType.Nothing);
 
@@ -1038,7 +1038,7 @@ spell.Name));
                     int damToTake = 0;
                     for (int k = 0; k < spell.CasterLevel; k++)
                     {
-                        damToTake += DieRoll(MasterGame.DieType.d6);
+                        damToTake += DieRoll(DieType.d6);
                     }
 
                     if (!monster.TakeDamage(damToTake, DamageType.Normal, spell.CasterLevel, spell: spell))
@@ -1071,7 +1071,7 @@ spell.Name));
 
                     // The natural roll is passed as the attack roll here, while Acid Arrow passes
                     // its computed one.
-                    if (!monster.TakeDamage(DieRoll(MasterGame.DieType.d4), MasterGame.DamageType.Heat, 1, null, actualRoll, spell))
+                    if (!monster.TakeDamage(DieRoll(DieType.d4), DamageType.Heat, 1, null, actualRoll, spell))
                     {
                         return (false);
                     }

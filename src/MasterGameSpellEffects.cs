@@ -114,7 +114,7 @@ namespace HUtMSiTaPOttNR
             Console.WriteLine("Your mind travels to the astral plane in hopes of chatting with somebody there.");
             Console.WriteLine("You find a friendly astral boy, or maybe it's a thought eater, and ask it for");
             Console.WriteLine("the airspeed velocity of an unladen swallow.");
-            if (stats[(int)AbilityScore.Intelligence] < 15 && rnd.Next(1, 101) <= 5)
+            if (stats[(int)Abilities.Int] < 15 && rnd.Next(1, 101) <= 5)
             {
                 Console.WriteLine("\"What,\" retorts the astral creature, \"African or Eurpoean swallow?\"");
                 Console.WriteLine("Gee, you don't know that.  AAAAAAAAAAAAH!");
@@ -213,7 +213,7 @@ namespace HUtMSiTaPOttNR
             Monster monst = ChooseTarget(false, null, false);
             // The monster wins only when its Intelligence exceeds the player's. A gap of 5 means a
             // d20 roll of 5 or less wins, and a gap of 0 or less never wins.
-            if (rnd.Next(1, 21) <= monst.Intelligence - stats[(int)AbilityScore.Intelligence])
+            if (rnd.Next(1, 21) <= monst.Intelligence - stats[(int)Abilities.Int])
             {
                 Console.WriteLine("Ooh, too bad, it was more intelligent than you and successfully dominated");
                 Console.WriteLine("your will before you could get the spell off.  It does with you as it wills.");
@@ -238,7 +238,7 @@ namespace HUtMSiTaPOttNR
                 // Only magic-user spells of level 4 or below that have never been extended are
                 // eligible. Effects with int.MaxValue duration are excluded, which avoids
                 // overflowing the addition below.
-                if (l.spell != null && l.spell.SpellClass == CharClass.MagicUser && l.spell.SpellLevel <= 4 && l.extended == LastingEffect.ExtensionType.Unextended && l.initialDuration < int.MaxValue)   // "Permanent" magic items, spells in rooms, and timed magic items can't be extended.
+                if (l.spell != null && l.spell.SpellClass == CharClass.MagicUser && l.spell.SpellLevel <= 4 && l.extended == LastingEffect.ExtensionType.NotExtended && l.initialDuration < int.MaxValue)   // "Permanent" magic items, spells in rooms, and timed magic items can't be extended.
                     extensibles.Add(l);
             }
             if (extensibles.Count < 1)
@@ -515,7 +515,7 @@ namespace HUtMSiTaPOttNR
             // A positive diff means the player is smarter. The modifier is smallest at 1 to 4
             // points ahead and grows in both directions, so diff -10 gives +4 and diff 13 gives
             // +3.
-            int diff = stats[(int)AbilityScore.Intelligence] - target.Intelligence;
+            int diff = stats[(int)Abilities.Int] - target.Intelligence;
             // Numeric ranges are imperfect, but it's simpler this way, to just use one table instead of a special bonus for the player or something, and there are only a couple of fuzzy points regarding Intelligence values so it's not a horrible approximation.
             if (diff <= -9)
                 modifier = 4;

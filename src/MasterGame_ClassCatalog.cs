@@ -69,10 +69,10 @@ namespace HUtMSiTaPOttNR
 								 int levelsPerProficiency)
 		{
 			name = theName;
-			// The loop below runs up to Abilities._NUM, so _NUM must not exceed 6. theAbilities
-			// must also hold at least _NUM values, or the copy throws.
+			// The loop below runs up to Abilities.Com, the six scores before comeliness. theAbilities
+			// must also hold at least six values, or the copy throws.
 			req = new int[6];
-			for (Abilities ability = Abilities.Str; ability < Abilities._NUM; ability++)
+			for (Abilities ability = Abilities.Str; ability < Abilities.Com; ability++)
 				req[(int)ability] = theAbilities[(int)ability];
 			primaryAbilities = primeRequisites;
 			hitDiceAtFirstLevel = theDieTypeAtFirstLevel;

@@ -917,11 +917,11 @@ namespace HUtMSiTaPOttNR
                 Console.WriteLine("Fortunately, you made your saving throw.");
                 return true; // did nothing; battle continues
             }
-            int iq = this.stats[(int)StatType.IQ];
+            int iq = this.stats[(int)Abilities.Int];
             // A monk of level 10 or higher counts IQ as at least 18 for this table.
             if ((iq < 18) && (GetHighestActiveLevelAs(CharClass.Monk) >= 10))
                 iq = 18;
-            int iqwis = iq + this.stats[(int)StatType.WIS];
+            int iqwis = iq + this.stats[(int)Abilities.Wis];
             int dieroll = rnd.Next(1, 101);
             // The bands are tested from worst to mildest, and the first match wins. Each clause
             // gives the d100 range for an IQ+WIS bracket. For example, with IQ+WIS of 20, death

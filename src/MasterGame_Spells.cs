@@ -171,7 +171,7 @@ namespace HUtMSiTaPOttNR
                 if ((le.spell != null)
                 && (le.spell.SpellClass == CharClass.MagicUser)
                 && (((le.spell.SpellLevel <= 3) && (le.extended != LastingEffect.ExtensionType.Doubled))
-                || ((le.spell.SpellLevel <= 5) && (le.extended == LastingEffect.ExtensionType.None)))
+                || ((le.spell.SpellLevel <= 5) && (le.extended == LastingEffect.ExtensionType.NotExtended)))
                 && (le.initialDuration < Int32.MaxValue))
                 {
                     choices.Add(le);

@@ -774,7 +774,7 @@ namespace HUtMSiTaPOttNR
             // then release of anything latched onto this monster.
             Console.WriteLine("The " + FullName + " is dead!!");
             MasterGame.Instance.EarnXP(TotalXPValue);
-            if (Treasure != TreasureType.none)
+            if (Treasure != TreasureType.Nothing)
             {
                 Console.WriteLine("In the pockets of the " + FullName + ", you found:");
                 int coppers;
@@ -964,8 +964,8 @@ namespace HUtMSiTaPOttNR
                 Console.WriteLine("All clear.");
         }
 
-        public bool TakeDamage(int amt, DamageType damageType, int damageDice, Weapon w, int roll, Spell spell,
-            Monster attacker)
+        public bool TakeDamage(int amt, DamageType damageType, int damageDice, Weapon w = null, int roll = 10, Spell spell = null,
+            Monster attacker = null)
         {
             // Special-case condition applies first
             if (specialTakingDamageDelegate != null)
@@ -1549,7 +1549,7 @@ namespace HUtMSiTaPOttNR
             return MasterGame.rnd.Next(1, 21) >= sav;
         }
 
-        public bool SaveVsPoison(int adjustment)
+        public bool SaveVsPoison(int adjustment = 0)
         {
             int sav = 20;
             switch (GetFighterLevelForSavingThrow())
@@ -4817,7 +4817,7 @@ namespace HUtMSiTaPOttNR
             return score;
         }
 
-        public int RollNeededByPlayerToHit(Weapon w)
+        public int RollNeededByPlayerToHit(Weapon w = null)
         {
             int ACOf20level;
             int score = GetPlayerTHAC0WhenAttacking(w, out ACOf20level);

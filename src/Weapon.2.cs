@@ -95,9 +95,9 @@ namespace HUtMSiTaPOttNR
                     if (m.FromOuterPlane) return 3;
                     break;
                 case SpecialPower.Plus2VsCreaturesSmallerThanManSized:
-                    // Only Tiny counts as smaller than man-sized, and only Large as larger; other
+                    // Only Small counts as smaller than man-sized, and only Large as larger; other
                     // sizes get the plain plus.
-                    if (m.Size == MonsterSize.Tiny) return 2;
+                    if (m.Size == MonsterSize.Small) return 2;
                     break;
                 case SpecialPower.Plus3VsCreaturesLargerThanManSized:
                     if (m.Size == MonsterSize.Large) return 3;
@@ -341,7 +341,7 @@ namespace HUtMSiTaPOttNR
             this.stateVariable = 0;
             this.charges = 0;
         }
-        public Weapon(string theName, DieType theDieTypeVsSmallOrMedium, DieType theDieTypeVsLarge, int thePlus, int thePlusForDeterminingWhatItCanHit, SpecialPower unusualPower, bool isBlunt, bool isLance, bool isShortOrLongSword, double theMundaneCost, int theWeight, bool sellForXP)
+        public Weapon(string theName, DieType theDieTypeVsSmallOrMedium, DieType theDieTypeVsLarge, int thePlus, int thePlusForDeterminingWhatItCanHit, SpecialPower unusualPower, bool isBlunt, bool isLance, bool isShortOrLongSword, double theMundaneCost = 0, int theWeight = 0, bool sellForXP = false)
         {
             this.name = theName;
             this.dieTypeVsSmallOrMedium = theDieTypeVsSmallOrMedium;

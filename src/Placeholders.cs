@@ -1,0 +1,86 @@
+using System;
+
+namespace HUtMSiTaPOttNR
+{
+    /// <summary>
+    /// Members that the game calls and that were never written. Each stands here, throwing, until
+    /// its issue writes it; this file goes with the last of them.
+    /// </summary>
+    public partial class MasterGame
+    {
+        // Starting a hero (issue 3)
+        public void GenerateNewPlayerCharacter () { throw new NotImplementedException (); }
+        public void DisplayChar (bool pause) { throw new NotImplementedException (); }
+        public void ChooseWeaponToWieldInMainHand () { throw new NotImplementedException (); }
+        public void ChooseWeaponOrShieldForOffHand () { throw new NotImplementedException (); }
+        public void SaveFile () { throw new NotImplementedException (); }
+        public void StatusLine () { throw new NotImplementedException (); }
+        public void ShowInven () { throw new NotImplementedException (); }
+        public bool PlayerCharacterIsASpellUser { get { throw new NotImplementedException (); } }
+
+        // The dungeon and the fight (issue 4)
+        public string MonsterFullNameWithOrdinal (Monster monster, bool capitalize = false) { throw new NotImplementedException (); }
+        public void AddMonsterWhileInCombat (Monster monster) { throw new NotImplementedException (); }
+        public string Plural (string noun) { throw new NotImplementedException (); }
+        public void HealDamage (int amount) { throw new NotImplementedException (); }
+        public void HealAllDamageExcept (int amount) { throw new NotImplementedException (); }
+        public bool TickDownLongTermSpellsByOneRound () { throw new NotImplementedException (); }
+        public void GenerateMonstersForRoom () { throw new NotImplementedException (); }
+        public Monster GenerateWanderingMonster () { throw new NotImplementedException (); }
+        public bool AskFeather () { throw new NotImplementedException (); }
+        public void PutPoisonOnWieldedWeapon () { throw new NotImplementedException (); }
+        public WeaponPoison ChoosePoisonToPutOnWeapon () { throw new NotImplementedException (); }
+        public void CheckBardicPoetry (bool attackedThisRound) { throw new NotImplementedException (); }
+
+        // Turning undead (issue 5)
+        public void TurnUndead () { throw new NotImplementedException (); }
+        public int ClericLevelForUndeadTurning () { throw new NotImplementedException (); }
+        public static int RollNeededToTurnUndead (int clericLevel, UndeadTurningType turningType) { throw new NotImplementedException (); }
+
+        // Magic-user spells of level 7 (issue 6)
+        public bool Cast_LimitedWish (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_MassInvisibility (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_MonsterSummoningV (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_MordenkainensMagnificentMansion (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_MordenkainensSword (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_PhaseDoor (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_PowerWordStun (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_ReverseGravity (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_Sequester (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_Simulacrum (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_Statue (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_TeleportWithoutError (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_Vanish (Spell spell) { throw new NotImplementedException (); }
+
+        // Magic-user spells of level 8 (issue 7)
+        public bool Cast_AntipathySympathy (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_BigbysClenchedFist (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_Binding (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_Clone (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_Demand (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_Glassteel (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_IncendiaryCloud (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_MassCharm (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_MindBlank (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_MonsterSummoningVI (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_OtilukesTelekineticSphere (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_OttosIrresistibleDance (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_PolymorphAnyObject (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_PowerWordBlind (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_Sink (Spell spell) { throw new NotImplementedException (); }
+
+        // Magic-user spells of level 9 (issue 8)
+        public bool Cast_BigbysCrushingHand (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_Crystalbrittle (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_EnergyDrain (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_Imprisonment (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_MeteorSwarm (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_MordenkainensDisjunction (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_PowerWordKill (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_PrismaticSphere (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_ShapeChange (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_TemporalStasis (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_TimeStop (Spell spell) { throw new NotImplementedException (); }
+        public bool Cast_Wish (Spell spell) { throw new NotImplementedException (); }
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+
+namespace HUtMSiTaPOttNR.Tests
+{
+    /// <summary>
+    /// Runs the built game as the README starts it, under a terminal made by script(1), since
+    /// Console.ReadKey reads no key from redirected input under Mono. The input is typed all at
+    /// once; the game's output comes back once it has printed <c>until</c> that many times, or
+    /// the game ends, or the time runs out.
+    /// </summary>
+    static class GameRun
+    {
+        public static string Play (string input, string until, int times = 1, int seconds = 60)
+        {
+            string exe = Path.Combine (AppDomain.CurrentDomain.BaseDirectory, "HUtMSiTaPOttNR.exe");
+            var psi = new ProcessStartInfo ("script", "-qec \"mono '" + exe + "'\" /dev/null")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                UseShellExecute = false,
+                WorkingDirectory = Path.GetTempPath (),
+            };
+            var output = new StringBuilder ();
+            using (var p = Process.Start (psi))
+            {
+                var reader = new Thread (() =>
+                {
+                    int c;
+                    while ((c = p.StandardOutput.Read ()) >= 0)
+                        lock (output)
+                            output.Append ((char)c);
+                });
+                reader.Start ();
+                p.StandardInput.Write (input);
+                p.StandardInput.Flush ();
+                var deadline = DateTime.Now.AddSeconds (seconds);
+                while (!p.HasExited && DateTime.Now < deadline && Count (output, until) < times)
+                    Thread.Sleep (100);
+                if (!p.HasExited)
+                    p.Kill ();
+                reader.Join (5000);
+            }
+            lock (output)
+                return output.ToString ();
+        }
+
+        static int Count (StringBuilder output, string text)
+        {
+            string s;
+            lock (output)
+                s = output.ToString ();
+            int n = 0;
+            for (int i = s.IndexOf (text); i >= 0; i = s.IndexOf (text, i + 1))
+                n++;
+            return n;
+        }
+    }
+}
