@@ -10,13 +10,7 @@ namespace HUtMSiTaPOttNR
     {
         // Starting a hero (issue 3)
         public void GenerateNewPlayerCharacter () { throw new NotImplementedException (); }
-        public void DisplayChar (bool pause) { throw new NotImplementedException (); }
-        public void ChooseWeaponToWieldInMainHand () { throw new NotImplementedException (); }
-        public void ChooseWeaponOrShieldForOffHand () { throw new NotImplementedException (); }
         public void SaveFile () { throw new NotImplementedException (); }
-        public void StatusLine () { throw new NotImplementedException (); }
-        public void ShowInven () { throw new NotImplementedException (); }
-        public bool PlayerCharacterIsASpellUser { get { throw new NotImplementedException (); } }
 
         // The dungeon and the fight (issue 4)
         public string MonsterFullNameWithOrdinal (Monster monster, bool capitalize = false) { throw new NotImplementedException (); }
