@@ -163,7 +163,7 @@ namespace HUtMSiTaPOttNR
             int beauty_adjustment = ComelinessAdjustmentForCharisma(stats[(int) Abilities.Cha]);
             RaceCatalogEntry raceEntry = races[(int) race];
             // adjust the chosen stats
-            for (Abilities i = Abilities.Str; i <= Abilities.Cha; i++)
+            for (Abilities i = Abilities.Str; i <= Abilities.Com; i++)
             {
                 stats[(int) i] += raceEntry.statAdjustment[(int) i];
                 // Only Str is capped here, at 18. The other scores may go above 18 or below their
@@ -172,12 +172,12 @@ namespace HUtMSiTaPOttNR
                     stats[(int) i] = 18;
             }
             int new_apparentBeauty = ComelinessAdjustmentForCharisma(stats[(int) Abilities.Cha]);
-            stats[(int) Abilities.Cha] += (new_apparentBeauty - beauty_adjustment);
+            stats[(int) Abilities.Com] += (new_apparentBeauty - beauty_adjustment);
         }
 
         private void DisplayStatsPreClassSelection()
         {
-            for (Abilities i = Abilities.Str; i <= Abilities.Cha; i++)
+            for (Abilities i = Abilities.Str; i <= Abilities.Com; i++)
             {
                 string valueString = stats[(int) i].ToString();
                 Console.Write(StatName[(int) i] + ": " + valueString);

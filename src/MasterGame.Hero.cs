@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 namespace HUtMSiTaPOttNR
 {
@@ -63,9 +64,20 @@ namespace HUtMSiTaPOttNR
         }
 
         /// <summary>
-        /// Reads a number from 0 to max, asking again after anything else.
+        /// Reads a number from min to max, asking again after anything else.
         /// </summary>
-        private int AskNumberUpTo(int max, string prompt)
+        private int AskChoice(int min, int max, string prompt)
+        {
+            List<int> allowed = new List<int>();
+            for (int i = min; i <= max; i++)
+                allowed.Add(i);
+            return AskChoice(allowed, prompt);
+        }
+
+        /// <summary>
+        /// Reads one of the numbers shown, asking again after anything else.
+        /// </summary>
+        private int AskChoice(ICollection<int> allowed, string prompt)
         {
             for (; ; )
             {
@@ -73,7 +85,7 @@ namespace HUtMSiTaPOttNR
                 int choice;
                 if (!int.TryParse(Console.ReadLine(), out choice))
                     Console.WriteLine("That's not right!  That's not even wrong!");
-                else if (choice < 0 || choice > max)
+                else if (!allowed.Contains(choice))
                     Console.WriteLine("That's not a choice, " + name + " the innumerate!");
                 else
                     return choice;
@@ -105,7 +117,7 @@ namespace HUtMSiTaPOttNR
                     Console.Write(" (in off hand)");
                 Console.WriteLine();
             }
-            int choice = AskNumberUpTo(usable.Count, "Your choice (0 for your bare hand)? ");
+            int choice = AskChoice(0, usable.Count, "Your choice (0 for your bare hand)? ");
             // A new weapon in the main hand starts with none of its plus moved to defense.
             defenderACBonus = 0;
             if (choice == 0)
@@ -128,7 +140,7 @@ namespace HUtMSiTaPOttNR
             // A defender may move any part of its plus from hitting to armor class.
             if (wielded.UnusualPower == Weapon.SpecialPower.Defender && wielded.Plus > 0)
             {
-                defenderACBonus = AskNumberUpTo(wielded.Plus, "How much of its +" + wielded.Plus + " do you want to put toward your armor class (0-" + wielded.Plus + ")? ");
+                defenderACBonus = AskChoice(0, wielded.Plus, "How much of its +" + wielded.Plus + " do you want to put toward your armor class (0-" + wielded.Plus + ")? ");
             }
         }
 
@@ -173,7 +185,7 @@ namespace HUtMSiTaPOttNR
                     Console.Write(" (in off hand)");
                 Console.WriteLine();
             }
-            int choice = AskNumberUpTo(shieldChoices.Count + weaponChoices.Count, "Your choice (0 for nothing)? ");
+            int choice = AskChoice(0, shieldChoices.Count + weaponChoices.Count, "Your choice (0 for nothing)? ");
             wieldedInOffHand = null;
             shieldWorn = null;
             if (choice == 0)
@@ -266,6 +278,315 @@ namespace HUtMSiTaPOttNR
             }
             if (goodberries > 0)
                 Console.WriteLine(goodberries + " goodberr" + (goodberries == 1 ? "y" : "ies"));
+        }
+
+        /// <summary>
+        /// A class takes a hero whose six abilities all meet its minimums.
+        /// </summary>
+        private bool MeetsClassRequirements(CharClass c)
+        {
+            for (Abilities abil = Abilities.Str; abil <= Abilities.Cha; abil++)
+            {
+                if (stats[(int)abil] < classCatalog[(int)c].req[(int)abil])
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The classes and multi-class combinations open to a new hero of the current race and
+        /// abilities. Thief-acrobat, bard and ex-ranger are reached only by special routes later,
+        /// so they are never offered at creation. Each choice keeps one number whatever else is
+        /// offered: a class its CharClass value, a multi-class combination NumCharClasses plus its
+        /// place in the multi-class catalogue; the numbers shown may therefore have gaps.
+        /// </summary>
+        private SortedDictionary<int, CharClass[]> GetClassChoicesAtCreation()
+        {
+            SortedDictionary<int, CharClass[]> choices = new SortedDictionary<int, CharClass[]>();
+            foreach (CharClass c in races[(int)race].classesAllowed)
+            {
+                if (c == CharClass.ThiefAcrobat || c == CharClass.Bard || c == CharClass.ExRanger)
+                    continue;
+                if (MeetsClassRequirements(c))
+                    choices.Add((int)c, new CharClass[] { c });
+            }
+            for (int m = 0; m < multiClassCatalog.Length; m++)
+            {
+                MultiClassCatalogEntry mce = multiClassCatalog[m];
+                if (Array.IndexOf(mce.allowedRaces, race) < 0)
+                    continue;
+                bool qualify = true;
+                foreach (CharClass c in mce.classes)
+                {
+                    if (!MeetsClassRequirements(c))
+                    {
+                        qualify = false;
+                        break;
+                    }
+                }
+                if (qualify)
+                    choices.Add((int)CharClass.NumCharClasses + m, mce.classes);
+            }
+            return choices;
+        }
+
+        /// <summary>
+        /// A race takes a hero whose abilities, once adjusted for it, lie within its minimums and
+        /// maximums and who can then take at least one class. The stats are left as rolled.
+        /// </summary>
+        private bool RaceIsOpenToRolledAbilities(CharRace r)
+        {
+            int[] rolled = (int[])stats.Clone();
+            race = r;
+            AdjustStatsForRace();
+            bool open = true;
+            for (Abilities abil = Abilities.Str; abil <= Abilities.Cha; abil++)
+            {
+                if (stats[(int)abil] < races[(int)r].minStats[(int)abil] || stats[(int)abil] > races[(int)r].maxStats[(int)abil])
+                    open = false;
+            }
+            if (open && GetClassChoicesAtCreation().Count == 0)
+                open = false;
+            Array.Copy(rolled, stats, stats.Length);
+            return open;
+        }
+
+        /// <summary>
+        /// Four six-sided dice, the lowest dropped, for each of the six abilities; comeliness is
+        /// 3d6 adjusted for charisma. An 18 strength gets a percentile roll, used only by warriors.
+        /// </summary>
+        private void RollAbilityScores()
+        {
+            for (Abilities abil = Abilities.Str; abil <= Abilities.Cha; abil++)
+            {
+                int total = 0;
+                int lowest = 6;
+                for (int i = 0; i < 4; i++)
+                {
+                    int roll = DieRoll(DieType.d6);
+                    total += roll;
+                    if (roll < lowest)
+                        lowest = roll;
+                }
+                stats[(int)abil] = total - lowest;
+                exceptionalStats[(int)abil] = 0;
+            }
+            stats[(int)Abilities.Com] = DieRoll(DieType.d6x3) + ComelinessAdjustmentForCharisma(stats[(int)Abilities.Cha]);
+            exceptionalStats[(int)Abilities.Com] = 0;
+            if (stats[(int)Abilities.Str] == 18)
+                exceptionalStats[(int)Abilities.Str] = rnd.Next(1, 101);
+        }
+
+        /// <summary>
+        /// Starting gold of the Player's Handbook, in gold pieces: the best roll of the hero's
+        /// classes.
+        /// </summary>
+        private static int RollStartingGold(CharClass c)
+        {
+            switch (c)
+            {
+                case CharClass.Cleric:
+                    return DieRoll(DieType.d6x3) * 10;
+                case CharClass.Druid:
+                    return DieRoll(DieType.d4x3) * 10;
+                case CharClass.MagicUser:
+                case CharClass.Illusionist:
+                    return DieRoll(DieType.d4x2) * 10;
+                case CharClass.Thief:
+                case CharClass.Assassin:
+                    return DieRoll(DieType.d6x2) * 10;
+                case CharClass.Monk:
+                    return DieRoll(DieType.d4x5);
+                default:
+                    // Fighters and the fighter sub-classes.
+                    return DieRoll(DieType.d4x5) * 10;
+            }
+        }
+
+        private static string SocialClassName(SocialClass sc)
+        {
+            string[] names = { "lower lower", "middle lower", "upper lower", "lower middle", "middle middle", "upper middle", "lower upper", "middle upper", "upper upper" };
+            return names[(int)sc] + " class";
+        }
+
+        public void GenerateNewPlayerCharacter()
+        {
+            // Roll until some race and class will take the hero.
+            List<CharRace> raceChoices = new List<CharRace>();
+            do
+            {
+                RollAbilityScores();
+                raceChoices.Clear();
+                for (CharRace r = CharRace.Human; r < CharRace.NumCharRaces; r++)
+                {
+                    if (RaceIsOpenToRolledAbilities(r))
+                        raceChoices.Add(r);
+                }
+            } while (raceChoices.Count == 0);
+
+            Console.WriteLine();
+            Console.WriteLine("Your abilities are:");
+            DisplayStatsPreClassSelection();
+            Console.WriteLine();
+            // Races keep their catalogue numbers, so the numbers shown may have gaps.
+            Console.WriteLine("You may be:");
+            List<int> raceNumbers = new List<int>();
+            foreach (CharRace r in raceChoices)
+            {
+                raceNumbers.Add((int)r + 1);
+                Console.WriteLine("[" + ((int)r + 1) + "] " + races[(int)r].name);
+            }
+            race = (CharRace)(AskChoice(raceNumbers, "Your race? ") - 1);
+            AdjustStatsForRace();
+            // Exceptional strength belongs to an 18 strength only, whatever the race made of it.
+            if (stats[(int)Abilities.Str] < 18)
+                exceptionalStats[(int)Abilities.Str] = 0;
+            else if (exceptionalStats[(int)Abilities.Str] == 0)
+                exceptionalStats[(int)Abilities.Str] = rnd.Next(1, 101);
+            if (race != CharRace.Human)
+            {
+                Console.WriteLine("As a " + races[(int)race].name + ", your abilities are now:");
+                DisplayStatsPreClassSelection();
+            }
+
+            Console.WriteLine();
+            SortedDictionary<int, CharClass[]> classChoices = GetClassChoicesAtCreation();
+            Console.WriteLine("You may become:");
+            foreach (KeyValuePair<int, CharClass[]> choice in classChoices)
+            {
+                Console.Write("[" + choice.Key + "] ");
+                for (int j = 0; j < choice.Value.Length; j++)
+                    Console.Write((j > 0 ? "/" : "") + classCatalog[(int)choice.Value[j]].name);
+                Console.WriteLine();
+            }
+            CharClass[] chosen = classChoices[AskChoice(classChoices.Keys, "Your class? ")];
+
+            bardToBe = false;
+            classes = new CharClassInfo[chosen.Length];
+            bool warrior = false;
+            for (int i = 0; i < chosen.Length; i++)
+            {
+                classes[i] = new CharClassInfo(chosen[i], 1, 0, false, true, true, false);
+                if (chosen[i] == CharClass.Fighter || chosen[i] == CharClass.Paladin || chosen[i] == CharClass.Ranger ||
+                    chosen[i] == CharClass.Cavalier || chosen[i] == CharClass.Barbarian)
+                    warrior = true;
+            }
+            if (!warrior)
+                exceptionalStats[(int)Abilities.Str] = 0;
+
+            // First-level hit dice: a single die is rolled as it stands in the catalogue; several
+            // dice are rolled one at a time with the per-level die, one entry each, so that each
+            // gets the constitution bonus.
+            foreach (CharClassInfo cci in classes)
+            {
+                ClassCatalogEntry cce = classCatalog[(int)cci.char_class];
+                int numDice = DieRollNumberOfDice(cce.hitDiceAtFirstLevel);
+                if (numDice == 1)
+                    cci.hitDieRolls.Add(DieRoll(cce.hitDiceAtFirstLevel));
+                else
+                {
+                    for (int i = 0; i < numDice; i++)
+                        cci.hitDieRolls.Add(DieRoll(cce.hitDieEachSubsequentLevel));
+                }
+            }
+
+            foreach (CharClassInfo cci in classes)
+            {
+                ChooseWeaponSpecialization(cci);
+                GetNewSpellsInSpellBook(cci);
+            }
+
+            Console.WriteLine();
+            ChooseAlignment(true);
+            DetermineSocialClass();
+            Console.WriteLine("You were born into the " + SocialClassName(socialClass) + ".");
+
+            int startingGold = 0;
+            foreach (CharClassInfo cci in classes)
+                startingGold = Math.Max(startingGold, RollStartingGold(cci.char_class));
+            gold = startingGold;
+
+            Console.WriteLine("You are " + name + ", a " + races[(int)race].name + " " + GetLevelsAndClassesName() + ",");
+            Console.WriteLine("with " + MaxHP + " hit points and " + gold + " gold pieces to spend.");
+            Console.WriteLine();
+        }
+
+        /// <summary>
+        /// Writes the hero in exactly the order LoadFile reads it back, line for line.
+        /// </summary>
+        public void SaveFile()
+        {
+            Console.Write("What do you want to call your save file? ");
+            string filename = Console.ReadLine();
+            StreamWriter outFile;
+            try
+            {
+                outFile = new StreamWriter(filename);
+            }
+            catch
+            {
+                Console.WriteLine("Could not create \"" + filename + "\"");
+                return;
+            }
+            try
+            {
+                outFile.WriteLine(CURRENT_SAVE_FILE_SCHEMA);
+                outFile.WriteLine(name);
+                outFile.WriteLine((int)alignment);
+                outFile.WriteLine(classes.Length);
+                foreach (CharClassInfo cci in classes)
+                {
+                    if (!cci.Serialize(outFile))
+                        throw new IOException();
+                }
+                outFile.WriteLine(bardToBe);
+                outFile.WriteLine((int)race);
+                outFile.WriteLine((int)socialClass);
+                for (Abilities curStat = Abilities.Str; (int)curStat <= 6; curStat++)
+                {
+                    outFile.WriteLine(stats[(int)curStat]);
+                    outFile.WriteLine(exceptionalStats[(int)curStat]);
+                }
+                outFile.WriteLine(diseases);
+                outFile.WriteLine(mummyRottingDisease);
+                // Gold goes out in units of 1/200 gold, as LoadFile reads it.
+                outFile.WriteLine((long)Math.Round(gold * 200.0));
+                outFile.WriteLine(armor != null);
+                if (armor != null && !armor.Serialize(outFile))
+                    throw new IOException();
+                outFile.WriteLine(shields.Count);
+                foreach (Shield s in shields)
+                {
+                    if (!s.Serialize(outFile))
+                        throw new IOException();
+                }
+                outFile.WriteLine(weapons.Count);
+                foreach (Weapon w in weapons)
+                {
+                    if (!w.Serialize(outFile))
+                        throw new IOException();
+                }
+                outFile.WriteLine(magicItems.Count);
+                foreach (GeneralMagicItem gmi in magicItems)
+                {
+                    if (!gmi.Serialize(outFile))
+                        throw new IOException();
+                }
+                outFile.WriteLine(poisons.Count);
+                foreach (KeyValuePair<WeaponPoison, int> p in poisons)
+                {
+                    outFile.WriteLine((int)p.Key);
+                    outFile.WriteLine(p.Value);
+                }
+                outFile.Close();
+            }
+            catch
+            {
+                outFile.Close();
+                Console.WriteLine("Could not write \"" + filename + "\"");
+                return;
+            }
+            Console.WriteLine("Saved as \"" + filename + "\".");
         }
     }
 }

@@ -9,8 +9,6 @@ namespace HUtMSiTaPOttNR
     public partial class MasterGame
     {
         // Starting a hero (issue 3)
-        public void GenerateNewPlayerCharacter () { throw new NotImplementedException (); }
-        public void SaveFile () { throw new NotImplementedException (); }
 
         // The dungeon and the fight (issue 4)
         public string MonsterFullNameWithOrdinal (Monster monster, bool capitalize = false) { throw new NotImplementedException (); }
