@@ -19,12 +19,6 @@ namespace HUtMSiTaPOttNR
         public bool PlayerCharacterIsASpellUser { get { throw new NotImplementedException (); } }
 
         // The dungeon and the fight (issue 4)
-        public string MonsterFullNameWithOrdinal (Monster monster, bool capitalize = false) { throw new NotImplementedException (); }
-        public void AddMonsterWhileInCombat (Monster monster) { throw new NotImplementedException (); }
-        public string Plural (string noun) { throw new NotImplementedException (); }
-        public void HealDamage (int amount) { throw new NotImplementedException (); }
-        public void HealAllDamageExcept (int amount) { throw new NotImplementedException (); }
-        public bool TickDownLongTermSpellsByOneRound () { throw new NotImplementedException (); }
         public void GenerateMonstersForRoom () { throw new NotImplementedException (); }
         public Monster GenerateWanderingMonster () { throw new NotImplementedException (); }
         public bool AskFeather () { throw new NotImplementedException (); }
