@@ -257,7 +257,7 @@ namespace HUtMSiTaPOttNR
 				new MonsterCatalogEntry("gelatinous cube", HitDieType.d8x4, 0, 8, 1, new DieType[]
 				{
 					DieType.d4x2
-				}, DamageType.Acid, Alignment.Neutral, 0, MonsterSize.Large, MonsterCategory.None, MonsterInitiativeType.SurpriseOn1Through3, UndeadTurningType.None, 0, 0, this.GelatinousCube_SpecialAttack, null, null, null, null, false, false, 150, 4, TreasureType.N),
+				}, DamageType.Acid, Alignment.Neutral, 0, MonsterSize.Large, MonsterCategory.None, MonsterInitiativeType.SurpriseOn1Through3, UndeadTurningType.None, 0, 0, this.GelatinousCube_SpecialAttack, this.GelatinousCube_SpecialAttackVsMonster, null, null, null, false, false, 150, 4, TreasureType.N),
 				// ghoul
 				new MonsterCatalogEntry("ghoul", HitDieType.d8x2, 0, 6, 3, new DieType[]
 				{
@@ -304,7 +304,7 @@ namespace HUtMSiTaPOttNR
 				new MonsterCatalogEntry("giant weasel", HitDieType.d8x3_3, 0, 6, 1, new DieType[]
 				{
 					DieType.d6x2
-				}, DamageType.Normal, Alignment.Neutral, 1, MonsterSize.Medium, MonsterCategory.NonPersonMammal, MonsterInitiativeType.Normal, UndeadTurningType.None, 0, 0, this.GiantWeasel_SpecialAttack, null, this.GiantWeasel_PreAttacksSpecialAction, null, null, false, false, 125, 4, TreasureType.WeaselPelt),
+				}, DamageType.Normal, Alignment.Neutral, 1, MonsterSize.Medium, MonsterCategory.NonPersonMammal, MonsterInitiativeType.Normal, UndeadTurningType.None, 0, 0, this.GiantWeasel_SpecialAttack, this.GiantWeasel_SpecialAttackVsMonster, this.GiantWeasel_PreAttacksSpecialAction, this.GiantWeasel_PreAttacksSpecialActionVsMonster, null, false, false, 125, 4, TreasureType.WeaselPelt),
 				// carnivorous ape
 				new MonsterCatalogEntry("carnivorous ape", HitDieType.d8x5, 0, 6, 3, new DieType[]
 				{
@@ -1253,7 +1253,7 @@ namespace HUtMSiTaPOttNR
 				new MonsterCatalogEntry("spirit naga", HitDieType.d8x9, 0, 4, 1, new DieType[]
 				{
 					DieType.d3
-				}, DamageType.Normal, Alignment.ChaoticEvil, 13, MonsterSize.Large, MonsterCategory.None, MonsterInitiativeType.Normal, UndeadTurningType.None, 0, 0, this.SpiritNaga_SpecialAttack, null, this.SpiritNaga_PreAttacksSpecialAction, null, null, false, false, 2700, 14, TreasureType.Nothing),
+				}, DamageType.Normal, Alignment.ChaoticEvil, 13, MonsterSize.Large, MonsterCategory.None, MonsterInitiativeType.Normal, UndeadTurningType.None, 0, 0, this.SpiritNaga_SpecialAttack, this.SpiritNaga_SpecialAttackVsMonster, this.SpiritNaga_PreAttacksSpecialAction, null, null, false, false, 2700, 14, TreasureType.Nothing),
 				// neo-otyugh (from 1E Dragon Magazine #197)
 				new MonsterCatalogEntry("neo-otyugh", HitDieType.d8x10, 0, 0, 3, new DieType[]
 				{

@@ -19,12 +19,6 @@ namespace HUtMSiTaPOttNR
         public bool PlayerCharacterIsASpellUser { get { throw new NotImplementedException (); } }
 
         // The dungeon and the fight (issue 4)
-        public void GenerateMonstersForRoom () { throw new NotImplementedException (); }
-        public Monster GenerateWanderingMonster () { throw new NotImplementedException (); }
-        public bool AskFeather () { throw new NotImplementedException (); }
-        public void PutPoisonOnWieldedWeapon () { throw new NotImplementedException (); }
-        public WeaponPoison ChoosePoisonToPutOnWeapon () { throw new NotImplementedException (); }
-        public void CheckBardicPoetry (bool attackedThisRound) { throw new NotImplementedException (); }
 
         // Turning undead (issue 5)
         public void TurnUndead () { throw new NotImplementedException (); }
