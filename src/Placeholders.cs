@@ -33,9 +33,6 @@ namespace HUtMSiTaPOttNR
         public void CheckBardicPoetry (bool attackedThisRound) { throw new NotImplementedException (); }
 
         // Turning undead (issue 5)
-        public void TurnUndead () { throw new NotImplementedException (); }
-        public int ClericLevelForUndeadTurning () { throw new NotImplementedException (); }
-        public static int RollNeededToTurnUndead (int clericLevel, UndeadTurningType turningType) { throw new NotImplementedException (); }
 
         // Magic-user spells of level 7 (issue 6)
         public bool Cast_LimitedWish (Spell spell) { throw new NotImplementedException (); }

@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+
+namespace HUtMSiTaPOttNR
+{
+    public partial class MasterGame
+    {
+        #region Turning undead
+        // Results of the turning matrix other than the d20 score needed. T turns the undead
+        // automatically, D destroys them, and D* destroys them in greater number. A dash on the
+        // matrix is a score no d20 can reach.
+        public const int TURNING_RESULT_T = 0;
+        public const int TURNING_RESULT_D = -1;
+        public const int TURNING_RESULT_D_STAR = -2;
+        public const int TURNING_RESULT_IMPOSSIBLE = 21;
+
+        /// <summary>
+        /// The 1st-edition matrix for clerics affecting undead. Rows follow UndeadTurningType from
+        /// Skeleton (row 0) to Special (row 12); columns are cleric levels 1 to 8, then 9-13, then
+        /// 14 and up.
+        /// </summary>
+        private static readonly int[,] undeadTurningMatrix =
+        {
+            // Skeleton
+            { 10, 7, 4, TURNING_RESULT_T, TURNING_RESULT_T, TURNING_RESULT_D, TURNING_RESULT_D, TURNING_RESULT_D_STAR, TURNING_RESULT_D_STAR, TURNING_RESULT_D_STAR },
+            // Zombie
+            { 13, 10, 7, TURNING_RESULT_T, TURNING_RESULT_T, TURNING_RESULT_D, TURNING_RESULT_D, TURNING_RESULT_D_STAR, TURNING_RESULT_D_STAR, TURNING_RESULT_D_STAR },
+            // Ghoul
+            { 16, 13, 10, 4, TURNING_RESULT_T, TURNING_RESULT_T, TURNING_RESULT_D, TURNING_RESULT_D, TURNING_RESULT_D_STAR, TURNING_RESULT_D_STAR },
+            // Shadow
+            { 19, 16, 13, 7, 4, TURNING_RESULT_T, TURNING_RESULT_T, TURNING_RESULT_D, TURNING_RESULT_D, TURNING_RESULT_D_STAR },
+            // Wight
+            { 20, 19, 16, 10, 7, 4, TURNING_RESULT_T, TURNING_RESULT_T, TURNING_RESULT_D, TURNING_RESULT_D },
+            // Ghast
+            { TURNING_RESULT_IMPOSSIBLE, 20, 19, 13, 10, 7, 4, TURNING_RESULT_T, TURNING_RESULT_T, TURNING_RESULT_D },
+            // Wraith
+            { TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, 20, 16, 13, 10, 7, 4, TURNING_RESULT_T, TURNING_RESULT_D },
+            // Mummy
+            { TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, 20, 16, 13, 10, 7, 4, TURNING_RESULT_T },
+            // Spectre
+            { TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, 20, 16, 13, 10, 7, TURNING_RESULT_T },
+            // Vampire
+            { TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, 20, 16, 13, 10, 4 },
+            // Ghost
+            { TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, 20, 16, 13, 7 },
+            // Lich
+            { TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, 19, 16, 10 },
+            // Special: evil special undead and lower-planes dwellers (demons, devils)
+            { TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, TURNING_RESULT_IMPOSSIBLE, 20, 19, 13 },
+        };
+
+        /// <summary>
+        /// Returns the d20 score a cleric of the given level needs to turn the type, or one of the
+        /// TURNING_RESULT_ values, all of which are 0 or less except TURNING_RESULT_IMPOSSIBLE (21).
+        /// A d20 roll at or above the result therefore always succeeds for T, D and D*, and never
+        /// for a dash. Level 0 or less, or a type that is not turnable, gives the dash.
+        /// </summary>
+        public static int RollNeededToTurnUndead(int clericLevel, UndeadTurningType turningType)
+        {
+            if (clericLevel < 1 || turningType == UndeadTurningType.None)
+                return TURNING_RESULT_IMPOSSIBLE;
+            int column;
+            if (clericLevel <= 8)
+                column = clericLevel - 1;
+            else if (clericLevel <= 13)
+                column = 8;
+            else
+                column = 9;
+            return undeadTurningMatrix[(int)turningType - 1, column];
+        }
+
+        /// <summary>
+        /// The level at which the character turns undead: the highest usable cleric level, or a
+        /// usable paladin level less 2 (paladins turn as clerics two levels lower), whichever is
+        /// higher. 0 means the character cannot turn undead.
+        /// </summary>
+        public int ClericLevelForUndeadTurning()
+        {
+            int level = GetHighestActiveLevelAs(CharClass.Cleric);
+            int paladinLevel = GetHighestActiveLevelAs(CharClass.Paladin) - 2;
+            if (paladinLevel > level)
+                level = paladinLevel;
+            return level;
+        }
+
+        /// <summary>
+        /// One turning attempt against the hostile monsters that have an undead turning type. A
+        /// single d20 roll serves the whole group, which is worked through from the weakest type
+        /// up. 2d6 creatures are affected, or 7-12 when the weakest type present gives D*. Turned
+        /// creatures flee; destroyed ones are vanquished (and give experience). Friendly monsters
+        /// are left alone.
+        /// </summary>
+        public void TurnUndead()
+        {
+            int clericLevel = ClericLevelForUndeadTurning();
+            if (clericLevel < 1)
+            {
+                Console.WriteLine("You have no power over the undead.");
+                return;
+            }
+            List<Monster> turnable = new List<Monster>();
+            foreach (Monster m in monsters)
+            {
+                if (m.TurningType != UndeadTurningType.None && m.playerCharacterFriendlyRoundsRemaining <= 0)
+                    turnable.Add(m);
+            }
+            if (turnable.Count < 1)
+            {
+                Console.WriteLine("There's nothing here that can be turned.");
+                return;
+            }
+            // A stable sort keeps monsters of one type in their order in the room.
+            List<Monster> weakestFirst = new List<Monster>();
+            foreach (UndeadTurningType type in Enum.GetValues(typeof(UndeadTurningType)))
+                foreach (Monster m in turnable)
+                    if (m.TurningType == type)
+                        weakestFirst.Add(m);
+
+            Console.WriteLine("You brandish your holy symbol and command the unholy creatures to begone!");
+            int roll = DieRoll(DieType.d20);
+            int numberToAffect;
+            if (RollNeededToTurnUndead(clericLevel, weakestFirst[0].TurningType) == TURNING_RESULT_D_STAR)
+                numberToAffect = DieRoll(DieType.d6_6);
+            else
+                numberToAffect = DieRoll(DieType.d6x2);
+
+            bool anyAffected = false;
+            foreach (Monster m in weakestFirst)
+            {
+                if (numberToAffect <= 0)
+                    break;
+                int needed = RollNeededToTurnUndead(clericLevel, m.TurningType);
+                // The types are in order of the matrix rows, so once one resists, so do the rest.
+                if (roll < needed)
+                    break;
+                numberToAffect--;
+                anyAffected = true;
+                if (needed == TURNING_RESULT_D || needed == TURNING_RESULT_D_STAR)
+                {
+                    Console.WriteLine(MonsterFullNameWithOrdinal(m, true) + " is blasted by the power of your deity and crumbles to dust!");
+                    m.Vanquished();
+                }
+                else
+                {
+                    Console.WriteLine(MonsterFullNameWithOrdinal(m, true) + " is turned, and flees from your holy presence!");
+                    m.Flee();
+                }
+            }
+            if (!anyAffected)
+                Console.WriteLine("Unfortunately, your deity doesn't seem to be paying attention right now.");
+        }
+        #endregion
+
+        #region Turn undead as a class ability
+        /// <summary>
+        /// Usable by clerics and by paladins of level 3 and up, whenever hostile monsters that can
+        /// be turned are present.
+        /// </summary>
+        private bool TurnUndead_CanUse(NonSpellClassAbility nsca)
+        {
+            if (ClericLevelForUndeadTurning() < 1)
+                return false;
+            foreach (Monster m in monsters)
+                if (m.TurningType != UndeadTurningType.None && m.playerCharacterFriendlyRoundsRemaining <= 0)
+                    return true;
+            return false;
+        }
+        private bool TurnUndead_TryToUse(NonSpellClassAbility nsca)
+        {
+            return true;
+        }
+        private bool TurnUndead_Use(NonSpellClassAbility nsca)
+        {
+            TurnUndead();
+            nsca.timesUsedThisAdventure++;
+            nsca.timesUsedThisCombat++;
+            return true;
+        }
+        #endregion
+    }
+}
