@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace HUtMSiTaPOttNR.Tests
+{
+    /// <summary>
+    /// Turning undead, in-process: the fight's opening turn attempt, and the rules of the turning
+    /// matrix that TurnUndead follows.
+    /// </summary>
+    [Collection ("game")]
+    public class TurnUndeadTests
+    {
+        static MasterGame Game => MasterGame.Instance;
+
+        /// <summary>Every roll comes out lowest (or highest), so each result is known.</summary>
+        class FixedRandom : Random
+        {
+            readonly bool highest;
+            public FixedRandom (bool highest) { this.highest = highest; }
+            public override int Next (int minValue, int maxValue) => highest ? maxValue - 1 : minValue;
+            public override int Next (int maxValue) => highest ? maxValue - 1 : 0;
+            public override int Next () => 0;
+            public override double NextDouble () => highest ? 0.999 : 0.0;
+        }
+
+        static void SetUp (CharClass charClass, int level, bool highRolls, params string[] monsterNames)
+        {
+            MasterGame.rnd = new FixedRandom (highRolls);
+            Game.classes = new[] { new CharClassInfo (charClass, level, 0, false, true, true, false) };
+            Game.stats = new[] { 12, 12, 15, 12, 12, 12, 12 };
+            Game.room = 1;
+            Game.monsters.Clear ();
+            foreach (string name in monsterNames)
+                Game.monsters.Add (new Monster (Game.FindMonsterTypeByName (name)));
+        }
+
+        static string Turn ()
+        {
+            var output = new StringWriter ();
+            Console.SetOut (output);
+            Game.TurnUndead ();
+            return output.ToString ();
+        }
+
+        static int Count (string name) => Game.monsters.FindAll (m => m.Name == name).Count;
+
+        [Fact]
+        public void AClericTurnsTheSkeletonThatAClosetLetsOut ()
+        {
+            // The lowest roll opens the closet on its skeleton (1 in 5) and starts the fight.
+            SetUp (CharClass.Cleric, 4, false);
+            var output = new StringWriter ();
+            Console.SetOut (output);
+
+            Assert.True (Game.OpenUnlockedCloset ());
+
+            string text = output.ToString ();
+            Assert.Contains ("you try to turn the beast.", text);
+            Assert.Contains ("is turned, and flees from your holy presence!", text);
+            Assert.Empty (Game.monsters);
+        }
+
+        [Fact]
+        public void TooLowALevelTurnsNothingEvenOnATwenty ()
+        {
+            SetUp (CharClass.Cleric, 1, true, "wraith");
+
+            Assert.Contains ("doesn't seem to be paying attention", Turn ());
+            Assert.Equal (1, Count ("wraith"));
+            // The same cleric turns a skeleton on 10 or more.
+            Assert.Equal (10, MasterGame.RollNeededToTurnUndead (1, UndeadTurningType.Skeleton));
+        }
+
+        [Fact]
+        public void HighLevelsDestroyAndDStarDestroysMore ()
+        {
+            // Lowest rolls: 2d6 gives 2 affected, and D* (7-12) gives 7.
+            string[] nine = { "skeleton", "skeleton", "skeleton", "skeleton", "skeleton", "skeleton", "skeleton", "skeleton", "skeleton" };
+            SetUp (CharClass.Cleric, 6, false, nine);
+            string text = Turn ();
+            Assert.Contains ("crumbles to dust!", text);
+            Assert.DoesNotContain ("is turned", text);
+            Assert.Equal (7, Count ("skeleton"));
+            Assert.True (Game.classes[0].XP > 0);
+
+            SetUp (CharClass.Cleric, 8, false, nine);
+            Turn ();
+            Assert.Equal (2, Count ("skeleton"));
+        }
+
+        [Fact]
+        public void APaladinTurnsAsAClericTwoLevelsLower ()
+        {
+            SetUp (CharClass.Paladin, 6, false, "skeleton");
+            Assert.Equal (4, Game.ClericLevelForUndeadTurning ());
+            // A 4th-level cleric turns skeletons (T) where a 6th-level one destroys them.
+            Assert.Contains ("is turned", Turn ());
+            Assert.Empty (Game.monsters);
+
+            SetUp (CharClass.Paladin, 2, true, "skeleton");
+            Assert.Equal (0, Game.ClericLevelForUndeadTurning ());
+            Assert.Contains ("no power over the undead", Turn ());
+            Assert.Single (Game.monsters);
+        }
+
+        [Fact]
+        public void MonstersThatAreNotUndeadAreNotAffected ()
+        {
+            SetUp (CharClass.Cleric, 8, false, "orc", "skeleton", "gnoll");
+
+            Turn ();
+
+            Assert.Equal (new[] { "orc", "gnoll" }, Game.monsters.ConvertAll (m => m.Name).ToArray ());
+        }
+    }
+}
