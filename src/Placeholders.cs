@@ -15,9 +15,6 @@ namespace HUtMSiTaPOttNR
         // The dungeon and the fight (issue 4)
 
         // Turning undead (issue 5)
-        public void TurnUndead () { throw new NotImplementedException (); }
-        public int ClericLevelForUndeadTurning () { throw new NotImplementedException (); }
-        public static int RollNeededToTurnUndead (int clericLevel, UndeadTurningType turningType) { throw new NotImplementedException (); }
 
         // Magic-user spells of level 7 (issue 6)
         public bool Cast_LimitedWish (Spell spell) { throw new NotImplementedException (); }
