@@ -32,19 +32,6 @@ namespace HUtMSiTaPOttNR
         public static int RollNeededToTurnUndead (int clericLevel, UndeadTurningType turningType) { throw new NotImplementedException (); }
 
         // Magic-user spells of level 7 (issue 6)
-        public bool Cast_LimitedWish (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_MassInvisibility (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_MonsterSummoningV (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_MordenkainensMagnificentMansion (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_MordenkainensSword (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_PhaseDoor (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_PowerWordStun (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_ReverseGravity (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_Sequester (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_Simulacrum (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_Statue (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_TeleportWithoutError (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_Vanish (Spell spell) { throw new NotImplementedException (); }
 
         // Magic-user spells of level 8 (issue 7)
         public bool Cast_AntipathySympathy (Spell spell) { throw new NotImplementedException (); }
