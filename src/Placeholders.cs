@@ -9,27 +9,10 @@ namespace HUtMSiTaPOttNR
     public partial class MasterGame
     {
         // Starting a hero (issue 3)
-        public void GenerateNewPlayerCharacter () { throw new NotImplementedException (); }
-        public void DisplayChar (bool pause) { throw new NotImplementedException (); }
-        public void ChooseWeaponToWieldInMainHand () { throw new NotImplementedException (); }
-        public void ChooseWeaponOrShieldForOffHand () { throw new NotImplementedException (); }
-        public void SaveFile () { throw new NotImplementedException (); }
-        public void StatusLine () { throw new NotImplementedException (); }
-        public void ShowInven () { throw new NotImplementedException (); }
-        public bool PlayerCharacterIsASpellUser { get { throw new NotImplementedException (); } }
 
         // The dungeon and the fight (issue 4)
-        public void GenerateMonstersForRoom () { throw new NotImplementedException (); }
-        public Monster GenerateWanderingMonster () { throw new NotImplementedException (); }
-        public bool AskFeather () { throw new NotImplementedException (); }
-        public void PutPoisonOnWieldedWeapon () { throw new NotImplementedException (); }
-        public WeaponPoison ChoosePoisonToPutOnWeapon () { throw new NotImplementedException (); }
-        public void CheckBardicPoetry (bool attackedThisRound) { throw new NotImplementedException (); }
 
         // Turning undead (issue 5)
-        public void TurnUndead () { throw new NotImplementedException (); }
-        public int ClericLevelForUndeadTurning () { throw new NotImplementedException (); }
-        public static int RollNeededToTurnUndead (int clericLevel, UndeadTurningType turningType) { throw new NotImplementedException (); }
 
         // Magic-user spells of level 7 (issue 6)
 
