@@ -508,8 +508,8 @@ namespace HUtMSiTaPOttNR
 				new SpellCatalogEntry ("Tenser's transformation", new Spell.Cast (Cast_TensersTransformation), false, true, 6, 500.0F, "", "potion of heroism"),
 				new SpellCatalogEntry ("transmute water to dust", new Spell.Cast (Cast_TransmuteWaterToDust), true, true, 6, 0.0F, "transmute dust to water", "")
 			};
-			// Magic-user level 7. In "Mordenkainen's sword", the text "platinum sword" is passed
-			// in the reverse-name position, and the component-name position is empty.
+			// Magic-user level 7. "Mordenkainen's sword" has a 500.0F component, the platinum
+			// sword.
 			spellCatalogMagicUser[6] = new SpellCatalogEntry[] {
 				new SpellCatalogEntry ("banishment", new Spell.Cast (Cast_Banishment), false, false, 7, 0.0F, "", ""),
 				new SpellCatalogEntry ("Bigby's grasping hand", new Spell.Cast (Cast_BigbysGraspingHand), false, false, 7, 0.0F, "", ""),
@@ -523,7 +523,7 @@ namespace HUtMSiTaPOttNR
 				new SpellCatalogEntry ("mass invisibility", new Spell.Cast (Cast_MassInvisibility), false, false, 7, 0.0F, "", ""),
 				new SpellCatalogEntry ("monster summoning V", new Spell.Cast (Cast_MonsterSummoningV), false, false, 6, 0.0F, "", ""),
 				new SpellCatalogEntry ("Mordenkainen's magnificent mansion", new Spell.Cast (Cast_MordenkainensMagnificentMansion), false, false, 70, 0.0F, "", ""),
-				new SpellCatalogEntry ("Mordenkainen's sword", new Spell.Cast (Cast_MordenkainensSword), false, false, 7, 500.0F, "platinum sword", ""),
+				new SpellCatalogEntry ("Mordenkainen's sword", new Spell.Cast (Cast_MordenkainensSword), false, false, 7, 500.0F, "", "platinum sword"),
 				new SpellCatalogEntry ("phase door", new Spell.Cast (Cast_PhaseDoor), false, true, 7, 0.0F, "", ""),
 				new SpellCatalogEntry ("power word, stun", new Spell.Cast (Cast_PowerWordStun), false, false, 1, 0.0F, "", ""),
 				new SpellCatalogEntry ("reverse gravity", new Spell.Cast (Cast_ReverseGravity), false, false, 7, 0.0F, "", ""),
