@@ -53,21 +53,6 @@ namespace HUtMSiTaPOttNR
         public bool Cast_Vanish (Spell spell) { throw new NotImplementedException (); }
 
         // Magic-user spells of level 8 (issue 7)
-        public bool Cast_AntipathySympathy (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_BigbysClenchedFist (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_Binding (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_Clone (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_Demand (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_Glassteel (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_IncendiaryCloud (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_MassCharm (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_MindBlank (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_MonsterSummoningVI (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_OtilukesTelekineticSphere (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_OttosIrresistibleDance (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_PolymorphAnyObject (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_PowerWordBlind (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_Sink (Spell spell) { throw new NotImplementedException (); }
 
         // Magic-user spells of level 9 (issue 8)
         public bool Cast_BigbysCrushingHand (Spell spell) { throw new NotImplementedException (); }
