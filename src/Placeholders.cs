@@ -10,32 +10,11 @@ namespace HUtMSiTaPOttNR
     {
         // Starting a hero (issue 3)
         public void GenerateNewPlayerCharacter () { throw new NotImplementedException (); }
-        public void DisplayChar (bool pause) { throw new NotImplementedException (); }
-        public void ChooseWeaponToWieldInMainHand () { throw new NotImplementedException (); }
-        public void ChooseWeaponOrShieldForOffHand () { throw new NotImplementedException (); }
         public void SaveFile () { throw new NotImplementedException (); }
-        public void StatusLine () { throw new NotImplementedException (); }
-        public void ShowInven () { throw new NotImplementedException (); }
-        public bool PlayerCharacterIsASpellUser { get { throw new NotImplementedException (); } }
 
         // The dungeon and the fight (issue 4)
-        public string MonsterFullNameWithOrdinal (Monster monster, bool capitalize = false) { throw new NotImplementedException (); }
-        public void AddMonsterWhileInCombat (Monster monster) { throw new NotImplementedException (); }
-        public string Plural (string noun) { throw new NotImplementedException (); }
-        public void HealDamage (int amount) { throw new NotImplementedException (); }
-        public void HealAllDamageExcept (int amount) { throw new NotImplementedException (); }
-        public bool TickDownLongTermSpellsByOneRound () { throw new NotImplementedException (); }
-        public void GenerateMonstersForRoom () { throw new NotImplementedException (); }
-        public Monster GenerateWanderingMonster () { throw new NotImplementedException (); }
-        public bool AskFeather () { throw new NotImplementedException (); }
-        public void PutPoisonOnWieldedWeapon () { throw new NotImplementedException (); }
-        public WeaponPoison ChoosePoisonToPutOnWeapon () { throw new NotImplementedException (); }
-        public void CheckBardicPoetry (bool attackedThisRound) { throw new NotImplementedException (); }
 
         // Turning undead (issue 5)
-        public void TurnUndead () { throw new NotImplementedException (); }
-        public int ClericLevelForUndeadTurning () { throw new NotImplementedException (); }
-        public static int RollNeededToTurnUndead (int clericLevel, UndeadTurningType turningType) { throw new NotImplementedException (); }
 
         // Magic-user spells of level 7 (issue 6)
         public bool Cast_LimitedWish (Spell spell) { throw new NotImplementedException (); }
