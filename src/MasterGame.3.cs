@@ -666,7 +666,9 @@ namespace HUtMSiTaPOttNR
 				Console.WriteLine(MonsterFullNameWithOrdinal(m,true)+" tries to hit you, but your potion of");
 				Console.WriteLine("invulnerability makes that impossible.");
 				}
-			else if(m.PerformAttackRoutine(round,ref attacksMadeVsShieldThisRound,forcedRoomChange!=0)==false)
+			else if(!MonsterStrikesThroughPrismaticSphere(m))
+				return false;
+			else if(monsters.Contains(m) && m.PerformAttackRoutine(round,ref attacksMadeVsShieldThisRound,forcedRoomChange!=0)==false)
 				return false;
 			}
 		return true;

@@ -655,7 +655,7 @@ namespace HUtMSiTaPOttNR {
 							Console.WriteLine("Spells don't harm gray ooze, so " + MonsterFullNameWithOrdinal(aggroToBeAssigned, false) + " can't attack it.");
 							okToLatchOnToThisFoeCandidate = false;
 						}
-						else if (foeCandidate.Name == "rakshasa" && aggroToBeAssigned.Name != "Bigby's clenched fist") {
+						else if (foeCandidate.Name == "rakshasa" && aggroToBeAssigned.Name != "Bigby's clenched fist" && aggroToBeAssigned.Name != "Bigby's crushing hand") {
 							Console.WriteLine("Spells below 8th level don't affect rakshasas, so " + MonsterFullNameWithOrdinal(aggroToBeAssigned, false) + " can't attack it.");
 							okToLatchOnToThisFoeCandidate = false;
 						}

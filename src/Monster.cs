@@ -4299,7 +4299,7 @@ namespace HUtMSiTaPOttNR
                         }
                         MasterGame.Instance.lastingEffects.Remove(le);
                     } // energy drain lasting effect
-                    else if (le.name == "imrpisonment")
+                    else if (le.name == "imprisonment")
                     {
                         if (Name == "gray ooze")
                         {

@@ -49,17 +49,5 @@ namespace HUtMSiTaPOttNR
         public bool Cast_Sink (Spell spell) { throw new NotImplementedException (); }
 
         // Magic-user spells of level 9 (issue 8)
-        public bool Cast_BigbysCrushingHand (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_Crystalbrittle (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_EnergyDrain (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_Imprisonment (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_MeteorSwarm (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_MordenkainensDisjunction (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_PowerWordKill (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_PrismaticSphere (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_ShapeChange (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_TemporalStasis (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_TimeStop (Spell spell) { throw new NotImplementedException (); }
-        public bool Cast_Wish (Spell spell) { throw new NotImplementedException (); }
     }
 }
