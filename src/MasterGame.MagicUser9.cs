@@ -18,12 +18,7 @@ namespace HUtMSiTaPOttNR
             Console.WriteLine(question);
             for (int i = 0; i < options.Length; i++)
                 Console.WriteLine("[" + (i + 1) + "] " + options[i]);
-            int choice;
-            do
-            {
-                choice = AskNumberUpTo(options.Length, "Your choice? ");
-            } while (choice < 1);
-            return choice;
+            return AskChoice(1, options.Length, "Your choice? ");
         }
 
         public bool Cast_BigbysCrushingHand(Spell spell)
