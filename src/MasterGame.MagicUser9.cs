@@ -21,9 +21,23 @@ namespace HUtMSiTaPOttNR
             return AskChoice(1, options.Length, "Your choice? ");
         }
 
+        /// <summary>
+        /// The hostile monster the spell goes at, or null, with a message, when none is left: one
+        /// can die while the spell is still being cast.
+        /// </summary>
+        private Monster ChooseTargetStillHere()
+        {
+            Monster target = ChooseTarget(true, null, false);
+            if (target == null)
+                Console.WriteLine("But there's no foe left here for it to work on.");
+            return target;
+        }
+
         public bool Cast_BigbysCrushingHand(Spell spell)
         {
-            Monster target = ChooseTarget(false, null, false);
+            Monster target = ChooseTargetStillHere();
+            if (target == null)
+                return true;
             Console.WriteLine("A giant hand appears and closes around " + MonsterFullNameWithOrdinal(target, false) + "!");
             if (target.Name == "gray ooze")
             {
@@ -84,13 +98,16 @@ namespace HUtMSiTaPOttNR
                     return true;
                 }
             }
+            Monster target = ChooseTargetStillHere();
+            if (target == null)
+                return true;
             effect = PutInLastingSpellsOnce(spell, int.MaxValue, null, 0);
             if (wielded != null)
             {
                 Console.WriteLine("So, you attempt to touch it with your " + wielded.FullName);
                 Console.WriteLine("as hard as you can.");
             }
-            return ChooseTarget(false, null, false).GetAttackedWithWeapon(wielded);
+            return target.GetAttackedWithWeapon(wielded);
         }
 
         public bool Cast_Crystalbrittle(Spell spell)
@@ -204,7 +221,9 @@ namespace HUtMSiTaPOttNR
                 "every creature here of 10 hit points or less, up to 120 hit points in all");
             if (choice == 1)
             {
-                Monster monster = ChooseTarget(false, null, false);
+                Monster monster = ChooseTargetStillHere();
+                if (monster == null)
+                    return true;
                 Console.WriteLine("You point at " + MonsterFullNameWithOrdinal(monster, false) + " and utter the word: \"DIE!\"");
                 if (monster.Name == "gray ooze")
                     Console.WriteLine("Unfortunately, spells do not harm gray ooze.");
@@ -309,7 +328,9 @@ namespace HUtMSiTaPOttNR
 
         public bool Cast_TemporalStasis(Spell spell)
         {
-            Monster monster = ChooseTarget(false, null, false);
+            Monster monster = ChooseTargetStillHere();
+            if (monster == null)
+                return true;
             if (monster.Name == "gray ooze")
                 Console.WriteLine("Unfortunately, spells do not harm gray ooze.");
             else
@@ -345,10 +366,10 @@ namespace HUtMSiTaPOttNR
                     HealDamage(MaxHP - HP);
                     break;
                 case 2:
-                    Monster monster = ChooseTarget(true, null, false);
+                    Monster monster = ChooseTargetStillHere();
                     if (monster == null)
-                        Console.WriteLine("There's no foe here to wish away.  Way to waste a wish.");
-                    else if (monster.Name == "gray ooze")
+                        break;
+                    if (monster.Name == "gray ooze")
                         Console.WriteLine("Unfortunately, spells do not harm gray ooze.  Not even wishes.");
                     else
                     {
