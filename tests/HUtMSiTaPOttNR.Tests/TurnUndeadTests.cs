@@ -9,9 +9,12 @@ namespace HUtMSiTaPOttNR.Tests
     /// matrix that TurnUndead follows.
     /// </summary>
     [Collection ("game")]
-    public class TurnUndeadTests
+    public class TurnUndeadTests : IDisposable
     {
         static MasterGame Game => MasterGame.Instance;
+
+        /// <summary>The other tests get ordinary rolls back.</summary>
+        public void Dispose () => MasterGame.rnd = new Random ();
 
         /// <summary>Every roll comes out lowest (or highest), so each result is known.</summary>
         class FixedRandom : Random
