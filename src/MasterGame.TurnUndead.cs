@@ -109,7 +109,7 @@ namespace HUtMSiTaPOttNR
                 Console.WriteLine("There's nothing here that can be turned.");
                 return;
             }
-            // A stable sort keeps monsters of one type in their order in the room.
+            // Grouped by type, weakest first, in the room's order within a type.
             List<Monster> weakestFirst = new List<Monster>();
             foreach (UndeadTurningType type in Enum.GetValues(typeof(UndeadTurningType)))
                 foreach (Monster m in turnable)
@@ -124,30 +124,40 @@ namespace HUtMSiTaPOttNR
             else
                 numberToAffect = DieRoll(DieType.d6x2);
 
-            bool anyAffected = false;
+            List<Monster> affected = new List<Monster>();
             foreach (Monster m in weakestFirst)
             {
-                if (numberToAffect <= 0)
+                if (affected.Count >= numberToAffect)
                     break;
-                int needed = RollNeededToTurnUndead(clericLevel, m.TurningType);
                 // The types are in order of the matrix rows, so once one resists, so do the rest.
-                if (roll < needed)
+                if (roll < RollNeededToTurnUndead(clericLevel, m.TurningType))
                     break;
-                numberToAffect--;
-                anyAffected = true;
+                affected.Add(m);
+            }
+            if (affected.Count < 1)
+            {
+                Console.WriteLine("Unfortunately, your deity doesn't seem to be paying attention right now.");
+                return;
+            }
+            // The names are taken while every monster is still there, so the ordinals hold as
+            // the monsters leave one by one.
+            List<string> names = new List<string>();
+            foreach (Monster m in affected)
+                names.Add(MonsterFullNameWithOrdinal(m, true));
+            for (int i = 0; i < affected.Count; i++)
+            {
+                int needed = RollNeededToTurnUndead(clericLevel, affected[i].TurningType);
                 if (needed == TURNING_RESULT_D || needed == TURNING_RESULT_D_STAR)
                 {
-                    Console.WriteLine(MonsterFullNameWithOrdinal(m, true) + " is blasted by the power of your deity and crumbles to dust!");
-                    m.Vanquished();
+                    Console.WriteLine(names[i] + " is blasted by the power of your deity and crumbles to dust!");
+                    affected[i].Vanquished();
                 }
                 else
                 {
-                    Console.WriteLine(MonsterFullNameWithOrdinal(m, true) + " is turned, and flees from your holy presence!");
-                    m.Flee();
+                    Console.WriteLine(names[i] + " is turned, and flees from your holy presence!");
+                    affected[i].Flee();
                 }
             }
-            if (!anyAffected)
-                Console.WriteLine("Unfortunately, your deity doesn't seem to be paying attention right now.");
         }
         #endregion
 

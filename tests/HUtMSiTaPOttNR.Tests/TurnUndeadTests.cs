@@ -88,7 +88,8 @@ namespace HUtMSiTaPOttNR.Tests
             Assert.True (Game.classes[0].XP > 0);
 
             SetUp (CharClass.Cleric, 8, false, nine);
-            Turn ();
+            // Each keeps the ordinal it had before any of them left.
+            Assert.Contains ("The seventh skeleton is blasted", Turn ());
             Assert.Equal (2, Count ("skeleton"));
         }
 
