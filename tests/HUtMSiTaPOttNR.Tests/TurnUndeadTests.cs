@@ -9,9 +9,12 @@ namespace HUtMSiTaPOttNR.Tests
     /// matrix that TurnUndead follows.
     /// </summary>
     [Collection ("game")]
-    public class TurnUndeadTests
+    public class TurnUndeadTests : IDisposable
     {
         static MasterGame Game => MasterGame.Instance;
+
+        /// <summary>The other tests get ordinary rolls back.</summary>
+        public void Dispose () => MasterGame.rnd = new Random ();
 
         /// <summary>Every roll comes out lowest (or highest), so each result is known.</summary>
         class FixedRandom : Random
@@ -85,7 +88,8 @@ namespace HUtMSiTaPOttNR.Tests
             Assert.True (Game.classes[0].XP > 0);
 
             SetUp (CharClass.Cleric, 8, false, nine);
-            Turn ();
+            // Each keeps the ordinal it had before any of them left.
+            Assert.Contains ("The seventh skeleton is blasted", Turn ());
             Assert.Equal (2, Count ("skeleton"));
         }
 
