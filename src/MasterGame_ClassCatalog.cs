@@ -103,9 +103,9 @@ namespace HUtMSiTaPOttNR
 				if (xpPerLevelThereafter == 0)
 					return int.MaxValue;
 
-				// With 10 table entries, level 10 gives entries[9] plus 2 times
-				// xpPerLevelThereafter, and level 11 gives entries[9] plus 3 times.
-				int extraLevels = level - xpRequiredForLevel.Length + 2;
+				// With 10 table entries, level 10 gives entries[9] plus
+				// xpPerLevelThereafter, and level 11 gives entries[9] plus 2 times.
+				int extraLevels = level - xpRequiredForLevel.Length + 1;
 				return xpRequiredForLevel[xpRequiredForLevel.Length - 1] + (extraLevels * xpPerLevelThereafter);
 			}
 		}
