@@ -1032,7 +1032,7 @@ namespace HUtMSiTaPOttNR
                         // Goes on to the next room with no spell countdown.
                         continue; // next room
                     }
-                    // Chest and closet are 1 in 5 each. Otherwise the room is bare.
+                    // Chest, closet and secret door are 1 in 5 each. Otherwise the room is bare.
                     switch (rnd.Next(1, 6))
                     {
                         case 1:
@@ -1040,6 +1040,9 @@ namespace HUtMSiTaPOttNR
                             break;
                         case 2:
                             roomCode = RoomContents.Closet;
+                            break;
+                        case 3:
+                            roomCode = RoomContents.SecretDoor;
                             break;
                         default:
                             roomCode = RoomContents.Nothing;

@@ -84,7 +84,7 @@ namespace HUtMSiTaPOttNR.Tests
             string path = Save ();
 
             // Restore, no buying, pick the second spell, confirm.
-            string output = GameRun.Play ("y" + path + "\nn2\ny", "Which weapon do you want to wield", 1, 30);
+            string output = GameRun.Play ("y" + path + "\nn2\ny", "--More--", 1, 30);
 
             Assert.Contains ("[1] feather fall", output);
             Assert.Contains ("[2] magic missile", output);
@@ -118,6 +118,30 @@ namespace HUtMSiTaPOttNR.Tests
             Assert.True (fighter.XP >= Game.classCatalog[(int)CharClass.Fighter].XPRequiredForLevel (2));
             Assert.Contains ("progress to the next level as a fighter!", output.ToString ());
             Assert.False (fighter.earningXP);
+        }
+
+        [Fact]
+        public void ASecretDoorIsFoundAndLeadsToASecretRoomsTreasure ()
+        {
+            SetUpHero (CharRace.Human, Class (CharClass.Fighter, 1, 10));
+            // Room 1: no pit, a secret door, no monsters; the search rolls a 1.
+            MasterGame.rnd = new ScriptedRandom (2, 3, 1, 1);
+            var output = new StringWriter ();
+            Console.SetIn (new StringReader ("1\ns\ns\nr\n"));
+            Console.SetOut (output);
+            try
+            {
+                Assert.True (Game.dungeon ());
+            }
+            finally
+            {
+                MasterGame.rnd = new Random ();
+            }
+
+            string text = output.ToString ();
+            Assert.Contains ("A secret door!" + Environment.NewLine + "Behind which is a secret room, containing:", text);
+            // Once found, the door is gone: the second search finds nothing.
+            Assert.Contains ("You didn't find any secret door.", text.Substring (text.IndexOf ("A secret door!")));
         }
 
         [Fact]
