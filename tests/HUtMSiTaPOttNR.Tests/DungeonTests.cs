@@ -15,17 +15,6 @@ namespace HUtMSiTaPOttNR.Tests
     {
         static MasterGame Game => MasterGame.Instance;
 
-        /// <summary>Every roll comes out highest, or lowest.</summary>
-        class FixedRandom : Random
-        {
-            readonly bool highest;
-            public FixedRandom (bool highest) { this.highest = highest; }
-            public override int Next (int minValue, int maxValue) => highest ? maxValue - 1 : minValue;
-            public override int Next (int maxValue) => highest ? maxValue - 1 : 0;
-            public override int Next () => 0;
-            public override double NextDouble () => highest ? 0.999 : 0.0;
-        }
-
         /// <summary>A human fighter of the given level and hit die rolls, with a long sword.</summary>
         static void SetUpHero (int level, int hitDieRoll, int swordPlus)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
@@ -57,6 +58,31 @@ namespace HUtMSiTaPOttNR.Tests
             for (int i = s.IndexOf (text); i >= 0; i = s.IndexOf (text, i + 1))
                 n++;
             return n;
+        }
+    }
+
+    /// <summary>Every roll comes out highest, or lowest, so each result is known.</summary>
+    class FixedRandom : Random
+    {
+        readonly bool highest;
+        public FixedRandom (bool highest) { this.highest = highest; }
+        public override int Next (int minValue, int maxValue) => highest ? maxValue - 1 : minValue;
+        public override int Next (int maxValue) => highest ? maxValue - 1 : 0;
+        public override int Next () => 0;
+        public override double NextDouble () => highest ? 0.999 : 0.0;
+    }
+
+    /// <summary>Hands out the rolls it is given, then those of a seeded Random.</summary>
+    class ScriptedRandom : Random
+    {
+        readonly Queue<int> rolls;
+        readonly Random rest = new Random (1);
+
+        public ScriptedRandom (params int[] theRolls) { rolls = new Queue<int> (theRolls); }
+
+        public override int Next (int minValue, int maxValue)
+        {
+            return rolls.Count > 0 ? rolls.Dequeue () : rest.Next (minValue, maxValue);
         }
     }
 }

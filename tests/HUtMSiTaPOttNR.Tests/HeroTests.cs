@@ -11,20 +11,6 @@ namespace HUtMSiTaPOttNR.Tests
     {
         static MasterGame Game => MasterGame.Instance;
 
-        /// <summary>Hands out the rolls it is given, then those of a seeded Random.</summary>
-        class ScriptedRandom : Random
-        {
-            readonly Queue<int> rolls;
-            readonly Random rest = new Random (1);
-
-            public ScriptedRandom (IEnumerable<int> theRolls) { rolls = new Queue<int> (theRolls); }
-
-            public override int Next (int minValue, int maxValue)
-            {
-                return rolls.Count > 0 ? rolls.Dequeue () : rest.Next (minValue, maxValue);
-            }
-        }
-
         /// <summary>
         /// Answers each ReadLine from the prompt the game has just printed; an unknown prompt or
         /// an answer asked for over and over fails the test instead of hanging it.
@@ -97,7 +83,7 @@ namespace HUtMSiTaPOttNR.Tests
         {
             ClearHero ();
             var output = new StringWriter ();
-            MasterGame.rnd = new ScriptedRandom (rolls);
+            MasterGame.rnd = new ScriptedRandom (rolls.ToArray ());
             Console.SetOut (output);
             Console.SetIn (new Answers (output, o =>
                 o.EndsWith ("Your race? ") ? Number (o, raceName) :

@@ -15,20 +15,6 @@ namespace HUtMSiTaPOttNR.Tests
     {
         static MasterGame Game => MasterGame.Instance;
 
-        /// <summary>Hands out the rolls it is given, then those of a seeded Random.</summary>
-        class ScriptedRandom : Random
-        {
-            readonly Queue<int> rolls;
-            readonly Random rest = new Random (1);
-
-            public ScriptedRandom (params int[] theRolls) { rolls = new Queue<int> (theRolls); }
-
-            public override int Next (int minValue, int maxValue)
-            {
-                return rolls.Count > 0 ? rolls.Dequeue () : rest.Next (minValue, maxValue);
-            }
-        }
-
         /// <summary>A human hero of the given classes with a +5 long sword and nothing else.</summary>
         static void SetUpHero (CharRace race, params CharClassInfo[] classes)
         {

@@ -13,17 +13,6 @@ namespace HUtMSiTaPOttNR.Tests
     {
         static MasterGame Game => MasterGame.Instance;
 
-        /// <summary>Every roll comes out lowest (or highest), so each result is known.</summary>
-        class FixedRandom : Random
-        {
-            readonly bool highest;
-            public FixedRandom (bool highest) { this.highest = highest; }
-            public override int Next (int minValue, int maxValue) => highest ? maxValue - 1 : minValue;
-            public override int Next (int maxValue) => highest ? maxValue - 1 : 0;
-            public override int Next () => 0;
-            public override double NextDouble () => highest ? 0.999 : 0.0;
-        }
-
         /// <summary>An 18th-level magic-user facing the named monsters.</summary>
         static void SetUp (bool highRolls, params string[] monsterNames)
         {

@@ -16,17 +16,6 @@ namespace HUtMSiTaPOttNR.Tests
         /// <summary>The other tests get ordinary rolls back.</summary>
         public void Dispose () => MasterGame.rnd = new Random ();
 
-        /// <summary>Every roll comes out lowest (or highest), so each result is known.</summary>
-        class FixedRandom : Random
-        {
-            readonly bool highest;
-            public FixedRandom (bool highest) { this.highest = highest; }
-            public override int Next (int minValue, int maxValue) => highest ? maxValue - 1 : minValue;
-            public override int Next (int maxValue) => highest ? maxValue - 1 : 0;
-            public override int Next () => 0;
-            public override double NextDouble () => highest ? 0.999 : 0.0;
-        }
-
         static void SetUp (CharClass charClass, int level, bool highRolls, params string[] monsterNames)
         {
             MasterGame.rnd = new FixedRandom (highRolls);
