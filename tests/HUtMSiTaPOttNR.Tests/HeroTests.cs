@@ -127,7 +127,8 @@ namespace HUtMSiTaPOttNR.Tests
 
             Match abilities = Regex.Match (output, @"Your abilities are:\r?\n((?:[A-Za-z]+: \d+.*\r?\n){7})");
             Assert.True (abilities.Success, output);
-            foreach (Match score in Regex.Matches (abilities.Groups[1].Value, @": (\d+)"))
+            // Comeliness is 3d6 plus a charisma adjustment (Unearthed Arcana), so it may pass 18.
+            foreach (Match score in Regex.Matches (abilities.Groups[1].Value, @"(?<!Comeliness): (\d+)"))
                 Assert.InRange (int.Parse (score.Groups[1].Value), 3, 18);
             Match hero = Regex.Match (output, @"You are Thog, a human 1st level fighter,\r?\nwith (\d+) hit points and (\d+) gold pieces to spend\.");
             Assert.True (hero.Success, output);
