@@ -463,20 +463,8 @@ namespace HUtMSiTaPOttNR
             // lasting effect in Monster.GetHitWithWeapon): no attacks and no saving throws
             // while it lasts.
             Console.WriteLine("Otto's irresistible dance requires you to touch the target.");
-            foreach (Monster m in monsters)
-            {
-                if (m.playerCharacterFriendlyRoundsRemaining <= 0 && m.DispelMagic(spell.CasterLevel))
-                {
-                    Console.WriteLine("But " + MonsterFullNameWithOrdinal(m, false) + " dispels it before you can!");
-                    return true;
-                }
-            }
-            PutInLastingSpellsOnce(spell, int.MaxValue, null, 0);
-            if (wielded != null)
-                Console.WriteLine("So, you try to tap it with your " + wielded.FullName + ".");
-            if (!ChooseTarget(false, null, false).GetAttackedWithWeapon(wielded))
-                return false;
-            return true;
+            LastingEffect effect;
+            return TouchWithSpell(spell, out effect);
         }
 
         public bool Cast_PolymorphAnyObject(Spell spell)
