@@ -83,9 +83,10 @@ namespace HUtMSiTaPOttNR
         }
 
         /// <summary>
-        /// The touch spells (these below and Otto's irresistible dance) follow cause blindness and energy drain (reverse restoration):
-        /// any hostile monster may dispel the spell first, then it waits as a lasting effect that
-        /// the next hit (here, the touch attack) discharges in Monster.GetHitWithWeapon.
+        /// The touch spells (these below and Otto's irresistible dance) follow cause blindness and
+        /// energy drain (reverse restoration): any hostile monster may dispel the spell first,
+        /// then it waits as a lasting effect that the next hit (here, the touch attack)
+        /// discharges in Monster.GetHitWithWeapon.
         /// </summary>
         private bool TouchWithSpell(Spell spell, out LastingEffect effect)
         {
