@@ -512,9 +512,11 @@ namespace HUtMSiTaPOttNR
             {
                 Console.WriteLine("Twang!  <Thwunk>");
                 // Every missile hits the one target chosen above. A false result from TakeDamage
-                // ends the volley.
+                // ends the volley, and so does the target's death.
                 if (!m.TakeDamage(DieRoll(DieType.d4_1), DamageType.Normal, 1, null, 20, spell, null))
                     return false;
+                if (!monsters.Contains(m))
+                    break;
             }
             return true;
         }

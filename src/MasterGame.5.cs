@@ -150,7 +150,8 @@ namespace HUtMSiTaPOttNR
 							{	Console.WriteLine(MonsterFullNameWithOrdinal(monst, true) + " tries to hit you, but your potion of");
 								Console.WriteLine("invulnerability makes that impossible.");
 							}
-							else
+							else if (!MonsterStrikesThroughPrismaticSphere(monst)) return false;
+							else if (monsters.Contains(monst))
 							{	if (!monst.PerformAttackRoutine(round, ref knowledgeOgres, runningAway)) return false;
 								if (monst.roundsHasted > 0) if (!monst.PerformAttackRoutine(round, ref knowledgeOgres, runningAway)) return false;
 							}

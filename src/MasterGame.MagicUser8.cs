@@ -402,12 +402,12 @@ namespace HUtMSiTaPOttNR
             if (spell.SpellLevel >= 9)
             {
                 monsterName = Monster.MonsterLevelVII(out numberAppearing);
-                duration = 9 + spell.CasterLevel;
+                duration = 8 + spell.CasterLevel;
             }
             else
             {
                 monsterName = Monster.MonsterLevelVI(out numberAppearing);
-                duration = 8 + spell.CasterLevel;
+                duration = 7 + spell.CasterLevel;
             }
 
             int howMany = DieRoll(DieType.d2);
@@ -529,12 +529,11 @@ namespace HUtMSiTaPOttNR
                 Console.WriteLine("Unfortunately, nobody here is weak enough to be blinded.");
                 return true;
             }
-            // 50 hit points or fewer in all are blinded for 2d4 rounds; 51 to 100 for 1d4 turns.
-            int rounds = (100 - hitPointsLeft <= 50 ? DieRoll(DieType.d4x2) : 10 * DieRoll(DieType.d4));
+            // 50 hit points or fewer in all are blinded for 1d4+1 turns; 51 to 100 for 1d4+1 rounds.
+            int rounds = (100 - hitPointsLeft <= 50 ? 10 * DieRoll(DieType.d4_1) : DieRoll(DieType.d4_1));
             foreach (Monster mon in blinded)
             {
-                Console.WriteLine(MonsterFullNameWithOrdinal(mon, true) + " is blinded for " + rounds + " rounds!  It loses track of you!");
-                mon.cantAttackUnlessAttacked = true;
+                Console.WriteLine(MonsterFullNameWithOrdinal(mon, true) + " is blinded for " + rounds + " rounds!");
                 // A new blindness only replaces an existing one when it lasts longer.
                 Monster.TemporaryAdjustment blindness = mon.GetNamedAdjustment("blindness");
                 if (blindness != null)

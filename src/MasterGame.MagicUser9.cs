@@ -72,9 +72,9 @@ namespace HUtMSiTaPOttNR
         {
             // The squeeze is the hand's whole attack.
             continueAttacks = false;
-            // stateVariable counts the squeezes so far: 1d10, then 2d10, then 3d10, and 4d10 from
-            // the fourth round on.
-            DieType[] squeezes = new DieType[] { DieType.d10, DieType.d10x2, DieType.d10x3, DieType.d10x4 };
+            // stateVariable counts the squeezes so far: 1d10, then 2d10 the second and third
+            // rounds, and 4d10 from the fourth round on.
+            DieType[] squeezes = new DieType[] { DieType.d10, DieType.d10x2, DieType.d10x2, DieType.d10x4 };
             DieType squeeze = squeezes[Math.Min(monster.stateVariable, squeezes.Length - 1)];
             monster.stateVariable++;
             int damage = DieRoll(squeeze);
@@ -159,7 +159,10 @@ namespace HUtMSiTaPOttNR
             {
                 // The meteors strike the hostile monsters in turn, and keep going round until
                 // every meteor has fallen or nobody hostile is left.
-                List<Monster> hostile = monsters.FindAll(m => m.playerCharacterFriendlyRoundsRemaining <= 0);
+                List<Monster> hostile = new List<Monster>();
+                foreach (Monster m in monsters)
+                    if (m.playerCharacterFriendlyRoundsRemaining <= 0)
+                        hostile.Add(m);
                 if (hostile.Count == 0)
                     break;
                 Monster target = hostile[n % hostile.Count];
@@ -275,7 +278,13 @@ namespace HUtMSiTaPOttNR
         {
             if (antiMagicFieldActive)
                 return true;
-            LastingEffect sphere = lastingEffects.Find(le => le.name == "prismatic sphere");
+            LastingEffect sphere = null;
+            foreach (LastingEffect le in lastingEffects)
+                if (le.name == "prismatic sphere")
+                {
+                    sphere = le;
+                    break;
+                }
             if (sphere == null)
                 return true;
             if (monster.Name == "gray ooze")

@@ -160,32 +160,5 @@ namespace HUtMSiTaPOttNR
             }
         }
         #endregion
-
-        #region Turn undead as a class ability
-        /// <summary>
-        /// Usable by clerics and by paladins of level 3 and up, whenever hostile monsters that can
-        /// be turned are present.
-        /// </summary>
-        private bool TurnUndead_CanUse(NonSpellClassAbility nsca)
-        {
-            if (ClericLevelForUndeadTurning() < 1)
-                return false;
-            foreach (Monster m in monsters)
-                if (m.TurningType != UndeadTurningType.None && m.playerCharacterFriendlyRoundsRemaining <= 0)
-                    return true;
-            return false;
-        }
-        private bool TurnUndead_TryToUse(NonSpellClassAbility nsca)
-        {
-            return true;
-        }
-        private bool TurnUndead_Use(NonSpellClassAbility nsca)
-        {
-            TurnUndead();
-            nsca.timesUsedThisAdventure++;
-            nsca.timesUsedThisCombat++;
-            return true;
-        }
-        #endregion
     }
 }

@@ -193,12 +193,6 @@ namespace HUtMSiTaPOttNR
 					new NonSpellClassAbility.TryToUse(TumblingEvade_TryToUse),
 					new NonSpellClassAbility.UseForRound(TumblingEvade_Use)
 				)
-				,new NonSpellClassAbility
-				(	"turn undead",
-					new NonSpellClassAbility.CanUse(TurnUndead_CanUse),
-					new NonSpellClassAbility.TryToUse(TurnUndead_TryToUse),
-					new NonSpellClassAbility.UseForRound(TurnUndead_Use)
-				)
 				// New class abilities go here!
 			};
 		}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 
@@ -49,13 +50,30 @@ namespace HUtMSiTaPOttNR.Tests
                 return output.ToString ();
         }
 
+        /// <summary>
+        /// Fights the monsters already in the room, in-process, the way the room loop starts a
+        /// fight (combat() is private), with the lines typed; returns what it printed.
+        /// </summary>
+        public static string Fight (string input)
+        {
+            Console.SetIn (new StringReader (input));
+            var output = new StringWriter ();
+            Console.SetOut (output);
+            typeof (MasterGame).GetMethod ("combat", BindingFlags.Instance | BindingFlags.NonPublic).Invoke (MasterGame.Instance, null);
+            return output.ToString ();
+        }
+
         static int Count (StringBuilder output, string text)
         {
-            string s;
             lock (output)
-                s = output.ToString ();
+                return Count (output.ToString (), text);
+        }
+
+        /// <summary>How many times the text stands in what the game printed.</summary>
+        public static int Count (string printed, string text)
+        {
             int n = 0;
-            for (int i = s.IndexOf (text); i >= 0; i = s.IndexOf (text, i + 1))
+            for (int i = printed.IndexOf (text); i >= 0; i = printed.IndexOf (text, i + 1))
                 n++;
             return n;
         }

@@ -86,22 +86,38 @@ namespace HUtMSiTaPOttNR.Tests
             SetHitPoints (ogres[1], 50);
             SetHitPoints (ogres[2], 30);
 
-            // 60 fits, 50 is then too many and is skipped, 30 still fits: 90 in all, 1d4 turns.
+            // 60 fits, 50 is then too many and is skipped, 30 still fits: 90 in all, 1d4+1 rounds.
             string text = Cast ("power word, blind");
             Assert.NotNull (ogres[0].GetNamedAdjustment ("blindness"));
             Assert.Null (ogres[1].GetNamedAdjustment ("blindness"));
-            Assert.True (ogres[2].cantAttackUnlessAttacked);
-            Assert.False (ogres[1].cantAttackUnlessAttacked);
-            Assert.Contains ("The first ogre is blinded for 10 rounds!", text);
-            Assert.Contains ("The third ogre is blinded for 10 rounds!", text);
+            Assert.NotNull (ogres[2].GetNamedAdjustment ("blindness"));
+            Assert.Contains ("The first ogre is blinded for 2 rounds!", text);
+            Assert.Contains ("The third ogre is blinded for 2 rounds!", text);
 
-            // 50 or fewer in all: 2d4 rounds.
+            // 50 or fewer in all: 1d4+1 turns.
             SetHitPoints (SetUp (16, false, "ogre")[0], 30);
-            Assert.Contains ("is blinded for 2 rounds!", Cast ("power word, blind"));
+            Assert.Contains ("is blinded for 20 rounds!", Cast ("power word, blind"));
 
             // Nobody with few enough hit points: nothing happens.
             SetHitPoints (SetUp (16, false, "ogre")[0], 101);
             Assert.Contains ("nobody here is weak enough", Cast ("power word, blind"));
+        }
+
+        [Fact]
+        public void AMonsterBlindedByTheWordAttacksAgainOnceTheBlindnessWearsOff ()
+        {
+            SetHitPoints (SetUp (16, false, "ogre")[0], 60);
+            Game.classes[0].hitDieRolls.Add (4);
+            Game.HealDamage (int.MaxValue);
+            Game.wielded = new Weapon (Game.FindWeaponTypeByName ("dagger"), 0, 0, Weapon.SpecialPower.None, false);
+            Cast ("power word, blind");
+
+            // Parry while the 2 rounds of blindness run out, then flee.
+            string text = GameRun.Fight ("m\nm\nm\na\n");
+
+            int wornOff = text.IndexOf ("The blindness on the ogre wears off.");
+            Assert.True (wornOff > 0);
+            Assert.Contains ("The ogre attacks", text.Substring (wornOff));
         }
 
         [Fact]

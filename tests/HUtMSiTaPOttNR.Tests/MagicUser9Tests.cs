@@ -52,6 +52,20 @@ namespace HUtMSiTaPOttNR.Tests
         }
 
         [Fact]
+        public void AMagicMissileVolleyEndsWhenItsTargetDies ()
+        {
+            SetUp (true, "orc");
+            WithHitPoints (Game.monsters[0], 1);
+            SpellCatalogEntry entry = Array.Find (Game.spellCatalogMagicUser[0], e => e.name == "magic missile");
+
+            // An 18th-level caster fires 9 missiles; the first kills the orc.
+            string text = Cast (new Spell (entry, CharClass.MagicUser, 1, 18, false, Game.classes[0]), "");
+
+            Assert.Equal (1, GameRun.Count (text, "Twang!"));
+            Assert.Equal (1, GameRun.Count (text, "The orc is dead!!"));
+        }
+
+        [Fact]
         public void AMeteorSwarmCastInCombatClearsTheRoom ()
         {
             SetUp (true, "orc", "orc");

@@ -20,22 +20,17 @@ namespace HUtMSiTaPOttNR.Tests
         {
             MasterGame.rnd = new FixedRandom (highRolls);
             Game.classes = new[] { new CharClassInfo (charClass, level, 0, false, true, true, false) };
+            Game.classes[0].hitDieRolls.Add (8);
             Game.stats = new[] { 12, 12, 15, 12, 12, 12, 12 };
+            Game.HealDamage (int.MaxValue);
             Game.room = 1;
             Game.monsters.Clear ();
             foreach (string name in monsterNames)
                 Game.monsters.Add (new Monster (Game.FindMonsterTypeByName (name)));
         }
 
-        static string Turn ()
-        {
-            var output = new StringWriter ();
-            Console.SetOut (output);
-            Game.TurnUndead ();
-            return output.ToString ();
-        }
-
-        static int Count (string name) => Game.monsters.FindAll (m => m.Name == name).Count;
+        /// <summary>The fight's opening turning attempt; the hero then flees whatever is left.</summary>
+        static string Turn () => GameRun.Fight ("a\n");
 
         [Fact]
         public void AClericTurnsTheSkeletonThatAClosetLetsOut ()
@@ -58,8 +53,10 @@ namespace HUtMSiTaPOttNR.Tests
         {
             SetUp (CharClass.Cleric, 1, true, "wraith");
 
-            Assert.Contains ("doesn't seem to be paying attention", Turn ());
-            Assert.Equal (1, Count ("wraith"));
+            string text = Turn ();
+            Assert.Contains ("you try to turn the beast.", text);
+            Assert.Contains ("doesn't seem to be paying attention", text);
+            Assert.DoesNotContain ("is turned", text);
             // The same cleric turns a skeleton on 10 or more.
             Assert.Equal (10, MasterGame.RollNeededToTurnUndead (1, UndeadTurningType.Skeleton));
         }
@@ -71,15 +68,15 @@ namespace HUtMSiTaPOttNR.Tests
             string[] nine = { "skeleton", "skeleton", "skeleton", "skeleton", "skeleton", "skeleton", "skeleton", "skeleton", "skeleton" };
             SetUp (CharClass.Cleric, 6, false, nine);
             string text = Turn ();
-            Assert.Contains ("crumbles to dust!", text);
+            Assert.Equal (2, GameRun.Count (text, "crumbles to dust!"));
             Assert.DoesNotContain ("is turned", text);
-            Assert.Equal (7, Count ("skeleton"));
             Assert.True (Game.classes[0].XP > 0);
 
             SetUp (CharClass.Cleric, 8, false, nine);
+            text = Turn ();
+            Assert.Equal (7, GameRun.Count (text, "crumbles to dust!"));
             // Each keeps the ordinal it had before any of them left.
-            Assert.Contains ("The seventh skeleton is blasted", Turn ());
-            Assert.Equal (2, Count ("skeleton"));
+            Assert.Contains ("The seventh skeleton is blasted", text);
         }
 
         [Fact]
@@ -91,20 +88,22 @@ namespace HUtMSiTaPOttNR.Tests
             Assert.Contains ("is turned", Turn ());
             Assert.Empty (Game.monsters);
 
+            // Below 3rd level a paladin does not try at all.
             SetUp (CharClass.Paladin, 2, true, "skeleton");
             Assert.Equal (0, Game.ClericLevelForUndeadTurning ());
-            Assert.Contains ("no power over the undead", Turn ());
-            Assert.Single (Game.monsters);
+            Assert.DoesNotContain ("you try to turn", Turn ());
         }
 
         [Fact]
         public void MonstersThatAreNotUndeadAreNotAffected ()
         {
-            SetUp (CharClass.Cleric, 8, false, "orc", "skeleton", "gnoll");
+            SetUp (CharClass.Cleric, 8, false, "skeleton", "orc", "gnoll");
 
-            Turn ();
+            string text = Turn ();
 
-            Assert.Equal (new[] { "orc", "gnoll" }, Game.monsters.ConvertAll (m => m.Name).ToArray ());
+            Assert.Contains ("The skeleton is blasted", text);
+            Assert.Contains ("The orc attacks", text);
+            Assert.Contains ("The gnoll attacks", text);
         }
     }
 }
