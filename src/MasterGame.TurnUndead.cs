@@ -93,11 +93,6 @@ namespace HUtMSiTaPOttNR
         public void TurnUndead()
         {
             int clericLevel = ClericLevelForUndeadTurning();
-            if (clericLevel < 1)
-            {
-                Console.WriteLine("You have no power over the undead.");
-                return;
-            }
             List<Monster> turnable = new List<Monster>();
             foreach (Monster m in monsters)
             {
