@@ -775,6 +775,8 @@ namespace HUtMSiTaPOttNR
     /// </summary>
     private bool UseForRound_RodOfLordlyMight()
     {
+      if ((int)typeOfUse != 8)
+        return true;
       foreach (Monster monster in new List<Monster>(MasterGame.Instance.monsters))
       {
         Console.Write(MasterGame.Instance.MonsterFullNameWithOrdinal(monster, true));
@@ -1625,7 +1627,7 @@ namespace HUtMSiTaPOttNR
       else if (wonder <= 90)  // 3%
       {
         Console.WriteLine("Between 10 and 40 one-gold-piece gems shoot forth like bullets!");
-        foreach (Monster monster in MasterGame.Instance.monsters)
+        foreach (Monster monster in new List<Monster>(MasterGame.Instance.monsters))
         {
           if (monster.playerCharacterFriendlyRoundsRemaining > 0)
             continue;
@@ -1865,8 +1867,8 @@ namespace HUtMSiTaPOttNR
             continue;
           CharClassInfo candidateCci = MasterGame.Instance.GetHighestLevelActiveClassAs(testCC);
           // GetHighestLevelActiveClassAs can return null for a class the player does not have.
-          // This comparison reads candidateCci.level without a null check.
-          if (cci == null || cci.level < candidateCci.level)
+          // Such a null candidate is skipped here.
+          if (candidateCci != null && (cci == null || cci.level < candidateCci.level))
             cci = candidateCci;
         }
       }
@@ -2322,8 +2324,6 @@ namespace HUtMSiTaPOttNR
             int count = (stateVariable & 3) + 1;  // 1 or 2
             stateVariable &= 4;  // reset to 0
             stateVariable += count;  // restore count
-            Spell spellToCast = new Spell("faerie fire", CharClass.Druid, 1, 1, false, 3, 0.0, "", false, MasterGame.Instance.Cast_FaerieFire, null);
-            MasterGame.Instance.Cast_FaerieFire(spellToCast);
           }
           break;
         case 2:
@@ -2345,9 +2345,6 @@ namespace HUtMSiTaPOttNR
       switch (choice)
       {
         case 1:
-          int count = (stateVariable & 3) + 1;
-          stateVariable &= 4;
-          stateVariable += count;
           Spell spellToCast = new Spell("faerie fire", CharClass.Druid, 1, 1, false, 3, 0.0, "", false, MasterGame.Instance.Cast_FaerieFire, null);
           return MasterGame.Instance.Cast_FaerieFire(spellToCast);
         case 2:
@@ -3238,7 +3235,7 @@ namespace HUtMSiTaPOttNR
     }
 
     /// <summary>
-    /// Expects "potion of &lt;kind&gt; control" where the kind has no spaces, 5 words in all. The
+    /// Expects "potion of &lt;kind&gt; control" where the kind has no spaces, 4 words in all. The
     /// count limit is re-rolled each time a larger monster is found: d4x5 for small, d4x3 for
     /// medium, d4 for larger. For example, a medium animal seen after 2 small ones re-rolls the
     /// limit, and if it rolls 2, no more are added. Creatures below Intelligence 5 get no save.
@@ -3246,7 +3243,7 @@ namespace HUtMSiTaPOttNR
     private bool UsePotionOfAnimalControl()
     {
       string[] words = Name.Split(' ');
-      if (words.Length != 5)
+      if (words.Length != 4)
       {
         Console.WriteLine("There is no such thing as a " + Name + ".");
         return true;
