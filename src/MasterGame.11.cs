@@ -678,6 +678,7 @@ public partial class MasterGame
 				else if (choice == 0)
 				{
 					System.Console.WriteLine("Okay, hope you know what you're getting into....");
+					choiceArmor = null;
 					done = true;
 				}
 				else if (choice < 1 || choice > armors.Count)
