@@ -257,6 +257,7 @@ namespace HUtMSiTaPOttNR
             }
             List<SpellCatalogEntry> chosenSpells = new List<SpellCatalogEntry>();
             do {	// main loop for getting correct rankings
+                chosenSpells.Clear();
                 Console.WriteLine("Rank these spells in order of how much you want to learn them:");
                 // Ranking stops at the number of displayed spells, so it never asks for more
                 // choices than there are candidates.
@@ -369,7 +370,7 @@ namespace HUtMSiTaPOttNR
                 }
             }
         // ensure that we end up knowing at least minLevel number of spells.
-            while (!bDone && spellsToLearn.Count > 0) {
+            while (!bDone && spellsToLearn.Count > 0 && newSpellBook[newLevel - 1].Count < MinSpellsKnownPerSpellLevel) {
                 List<SpellCatalogEntry> spellsToLearn_copy = new List<SpellCatalogEntry>(spellsToLearn);
                 foreach (SpellCatalogEntry spell in spellsToLearn_copy)
                 {
@@ -598,6 +599,7 @@ namespace HUtMSiTaPOttNR
                 if (!int.TryParse(Console.ReadLine(), out choice))
                 {
                     Console.WriteLine("That's not right!  That's not even wrong!");
+                    choice = -1;
                 }
                 else if (choice < 0 || choice > potenialweapons.Count)
                 {
