@@ -192,11 +192,11 @@ namespace HUtMSiTaPOttNR
                         break;
                 }
             }
-            // Only a positive adjustment changes the value here, and it is subtracted. With any
-            // other adjustment the Dex bonus is added instead: 5 per point above 17, so Dex 19
+            // Any armor adjustment is subtracted as a penalty of its size. With no adjustment the
+            // Dex bonus is added instead: 5 per point above 17, so Dex 19
             // adds 10.
-            if (adjustment > 0)
-                bestValue -= adjustment;
+            if (adjustment != 0)
+                bestValue -= Math.Abs(adjustment);
             else if (stats[(int)Abilities.Dex] > 17)
                 bestValue += (stats[(int)Abilities.Dex] - 17) * 5;
 
@@ -337,10 +337,10 @@ namespace HUtMSiTaPOttNR
                         break;
                 }
             }
-            // A positive adjustment is subtracted. Otherwise Dex above 15 adds 5 per point, so Dex
-            // 17 adds 10.
-            if (adjustment > 0)
-                bestValue -= adjustment;
+            // Any armor adjustment is subtracted as a penalty of its size. Otherwise Dex above 15
+            // adds 5 per point, so Dex 17 adds 10.
+            if (adjustment != 0)
+                bestValue -= Math.Abs(adjustment);
             else if (stats[(int)Abilities.Dex] > 15)
                 bestValue += (stats[(int)Abilities.Dex] - 15) * 5;
 
@@ -441,10 +441,10 @@ namespace HUtMSiTaPOttNR
                         break;
                 }
             }
-            // A positive adjustment is subtracted. Otherwise the Dex bonus applies: 16 gives +2,
-            // 17 gives +3, 18 gives +5, 19 or more gives +8.
-            if (adjustment > 0)
-                chanceOfSuccess -= adjustment;
+            // Any armor adjustment is subtracted as a penalty of its size. Otherwise the Dex bonus
+            // applies: 16 gives +2, 17 gives +3, 18 gives +5, 19 or more gives +8.
+            if (adjustment != 0)
+                chanceOfSuccess -= Math.Abs(adjustment);
             else
             {
                 // The checks start at the top, so Dex 19 and above all give the same +8.
@@ -890,8 +890,8 @@ namespace HUtMSiTaPOttNR
                 roomCode = RoomContents.Nothing;
                 Console.WriteLine();
                 Console.Write("   You ");
-                // A room below the deepest one reached has been seen before.
-                if (room < maxRoomSeen)
+                // A room at or below the deepest one reached has been seen before.
+                if (room <= maxRoomSeen)
                     Console.Write("return to");
                 else
                     Console.Write("enter");
@@ -906,7 +906,7 @@ namespace HUtMSiTaPOttNR
                 Console.WriteLine();
                 // A revisited room only gets a 1 in 3 wandering monster. Its old chest or closet
                 // is not restored.
-                if (room < maxRoomSeen)
+                if (room <= maxRoomSeen)
                 {
                     // rnd.Next(1, 4) returns 1 to 3.
                     int rndTest = rnd.Next(1, 4);
