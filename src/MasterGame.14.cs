@@ -8,7 +8,7 @@ namespace HUtMSiTaPOttNR
         {
             // The offer is checked before the level is raised, so it comes only when a 5th level
             // thief is about to reach 6th. A character flagged as bardToBe is never offered it.
-            if (c.char_class == CharClass.Thief && c.level == 5 && stats[3] >= 16 && stats[3] >= 15 && !bardToBe)
+            if (c.char_class == CharClass.Thief && c.level == 5 && stats[3] >= 16 && stats[0] >= 15 && !bardToBe)
             {
                 System.Console.WriteLine("Instead of becoming a 6th level thief, you have the option to change");
                 System.Console.WriteLine("sub-classes and train to become a 6th level thief-acrobat.  This is");
