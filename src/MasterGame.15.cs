@@ -568,7 +568,8 @@ namespace HUtMSiTaPOttNR
                                     }
                                     else if (classes[0].char_class == CharClass.Ranger)
                                     {
-                                        if (specialChoicesAllowed[choiceSpecial - 1] == CharClass.Assassin)
+                                        if (specialChoicesAllowed[choiceSpecial - 1] == CharClass.Assassin ||
+                                            specialChoicesAllowed[choiceSpecial - 1] == CharClass.Druid)
                                         {
                                             Console.WriteLine("WARNING!  Due to the " + classCatalog[(int)specialChoicesAllowed[choiceSpecial - 1]].name + "'s alignment restrictions, you can no longer be good or");
                                             Console.WriteLine("neutral if you become one.  This will permanently strip you of your ranger");
@@ -804,6 +805,7 @@ namespace HUtMSiTaPOttNR
                     Console.WriteLine("Unfortunately, a " + classCatalog[(int)newClassChosen].name + " can't use a shield.");
                     Console.WriteLine("You sell yours for " + shieldWorn.Cost + " gold pieces.");
                     gold += shieldWorn.Cost;
+                    shields.Remove(shieldWorn);
                     shieldWorn = null;
                 }
                 // member of one race may not be able to wear an item that a different race could wear, so
@@ -995,6 +997,7 @@ namespace HUtMSiTaPOttNR
                     monsters.Remove(monster);
                     return true;
                 }
+                return true;
             }
             continueAttacks = true;
             return true;
