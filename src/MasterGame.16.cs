@@ -316,6 +316,8 @@ namespace HUtMSiTaPOttNR {
 				// If the player declines or has no such spell, the xorn leaves the fight by being
 				// removed from the monster list.
 				monsters.Remove(monster);
+
+				return true;
 			}
 
 			continueAttacks = true;
@@ -595,6 +597,8 @@ namespace HUtMSiTaPOttNR {
 
 			if (rnd.Next(1, 4) == 1)
 			{
+				continueAttacks = true;
+
 				int whichOne = rnd.Next(1, 3);
 
 				switch (whichOne)
@@ -663,6 +667,11 @@ namespace HUtMSiTaPOttNR {
 						}
 
 						break;
+				}
+
+				if (!continueAttacks)
+				{
+					return true;
 				}
 			}
 
@@ -1156,11 +1165,11 @@ namespace HUtMSiTaPOttNR {
 									return false;
 								}
 							}
-							return true;
+							break;
 						case 2:
 							Console.WriteLine("Eye stalk number 2 attempts to charm monster!");
 							Console.WriteLine("Good thing you're not a monster");
-							return true;
+							break;
 						case 3:
 							Console.WriteLine("Eye stalk number 3 tries to sing you to sleep!");
 
@@ -1195,7 +1204,7 @@ namespace HUtMSiTaPOttNR {
 							{
 								if (!OvercamePlayerCharacterMagicResistance(monster, true))
 								{
-									return true;
+									continue;
 								}
 
 								// Without mind blank, He's got a shot.  Let's see if being half-elf or elf helps any.
@@ -1219,7 +1228,7 @@ namespace HUtMSiTaPOttNR {
 
 									if (foundTheSpell)
 									{
-										return true;
+										continue;
 									}
 								}
 
@@ -1251,7 +1260,7 @@ namespace HUtMSiTaPOttNR {
 										if (rnd.Next(1, 101) < 90)
 										{
 											Console.WriteLine("Good thing cavaliers are 90% resistant to mind-affecting powers.");
-											return true;
+											continue;
 										}
 									}
 
@@ -1260,13 +1269,13 @@ namespace HUtMSiTaPOttNR {
 								}
 							}
 
-							return true;
+							break;
 						case 4:
 							Console.WriteLine("Eye stalk number 4 telekineses 2500 gold pieces of weight!");
 							Console.WriteLine(@"I don't know which is stupider about that.  Using ""telekinese"" as a");
 							Console.WriteLine(@"verb, measuring weight in gold pieces, or a creature as intelligent");
 							Console.WriteLine(@"as a beholder trying to lift something in the middle of a fight.");
-							return true;
+							break;
 						case 5:
 							Console.WriteLine("Eye stalk number 5 shoots a flesh-to-stone ray at you!");
 							if (OvercamePlayerCharacterMagicResistance(monster, true))
@@ -1288,7 +1297,7 @@ namespace HUtMSiTaPOttNR {
 									}
 								}
 							}
-							return true;
+							break;
 						case 6:
 							Console.WriteLine("Eye stalk number 6 shoots a disintegration ray at you!");
 							if (OvercamePlayerCharacterMagicResistance(monster, true))
@@ -1303,14 +1312,14 @@ namespace HUtMSiTaPOttNR {
 									return false;
 								}
 							}
-							return true;
+							break;
 						case 7:
 							Console.WriteLine("Eye stalk number 7 shoots a fear beam at you!");
 							if (OvercamePlayerCharacterMagicResistance(monster, true))
 							{
 								MonsterAttemptsToFear(monster, SaveType.Wands, true);
 							}
-							return true;
+							break;
 						case 8:
 							Console.WriteLine("Eye stalk number 8 shoots a slow beam you!");
 							if (OvercamePlayerCharacterMagicResistance(monster, true))
@@ -1318,18 +1327,20 @@ namespace HUtMSiTaPOttNR {
 								if (GetHighestActiveLevelAs(CharClass.Monk) >= 5)
 								{
 									Console.WriteLine("Fortunately, 5th level monks aren't affected by haste or slow spells.");
-									return true;
+									continue;
 								}
 
 								if (SaveVsMagic(monster, true, false, 0, DamageType.Normal))
 								{
 									Console.WriteLine("Fortunately, you made your saving throw, and are unaffected.");
-									return true;
+									continue;
 								}
 
 								Console.WriteLine("Oh no!  You are slowed for 6 rounds!");
 
 								// Got to get rid of any haste spell effect, because can't be sped and slowed at the same time.
+
+								bool hasteRemoved = false;
 
 								foreach (LastingEffect le in lastingEffects)
 								{
@@ -1339,8 +1350,14 @@ namespace HUtMSiTaPOttNR {
 
 										// Affect done already.
 
-										return true;
+										hasteRemoved = true;
+										break;
 									}
+								}
+
+								if (hasteRemoved)
+								{
+									continue;
 								}
 
 								if (roundsSlowed > 0)
@@ -1355,7 +1372,7 @@ namespace HUtMSiTaPOttNR {
 									roundsSlowed = 6;
 								}
 							}
-							return true;
+							break;
 						case 9:
 							Console.WriteLine("Eye stalk number 9 shoots a cause-serious-wound beam you!");
 							if (OvercamePlayerCharacterMagicResistance(monster, true))
@@ -1366,10 +1383,13 @@ namespace HUtMSiTaPOttNR {
 								}
 								else
 								{
-									return PlayerTakeDamage(DieRoll(DieType.d8x3), 3, DamageType.Normal, true);
+									if (!PlayerTakeDamage(DieRoll(DieType.d8x3), 3, DamageType.Normal, true))
+									{
+										return false;
+									}
 								}
 							}
-							return true;
+							break;
 						case 10:
 							Console.WriteLine("Eye stalk number 10 shoots a death ray at you!  DANGER!!");
 							if (OvercamePlayerCharacterMagicResistance(monster, true))
@@ -1385,9 +1405,11 @@ namespace HUtMSiTaPOttNR {
 									return false;
 								}
 							}
-							return true;
+							break;
 					}
 				}
+
+				return true;
 			}
 
 			continueAttacks = true;
