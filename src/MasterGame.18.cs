@@ -1090,7 +1090,7 @@ namespace HUtMSiTaPOttNR
                             // Reads the digit after "+" and the single character at index 1, so
                             // "+3 ring of protection" gives 3; a bonus of two or more digits does
                             // not parse and is skipped.
-                            if (int.TryParse(gmi.Name.Substring(2, 1), out bonus))
+                            if (int.TryParse(gmi.Name.Substring(1, 1), out bonus))
                             {
                                 // Counted under the lesser-plus-greater rule, a +4 ring adds only
                                 // 2 to saves and a +5 ring only 1, while +1 to +3 add their full
