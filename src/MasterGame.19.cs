@@ -742,7 +742,7 @@ namespace HUtMSiTaPOttNR
 			// 1 to 10 roll.
 			if (this.armor != null && this.armor.Name != "leather" && !this.armor.Name.StartsWith("bronze "))
 			{
-				if (rnd.Next(1, 11) >= this.armor.Plus)
+				if (rnd.Next(1, 11) <= this.armor.Plus)
 				{
 					return true;
 				}
