@@ -341,10 +341,9 @@ namespace HUtMSiTaPOttNR
                 foreach (var gmi in this.magicItems)
                 {
                     int val;
-                    // The name must look like "+N cloak of protection" with N read from the two
-                    // characters after the "+"; Substring(2, 2) parses the two characters after
-                    // the first digit. Only the first matching cloak counts.
-                    if (gmi.whereWorn == MagicItemWearSlot.Cloak  &&  gmi.Name.Length > 21  &&  gmi.Name.Substring(gmi.Name.Length - 20) == " cloak of protection"  &&  gmi.Name.Substring(0, 1) == "+"  &&  int.TryParse(gmi.Name.Substring(2, 2), out val))
+                    // The name must look like "+N cloak of protection" with N read from the
+                    // characters between the "+" and the suffix. Only the first matching cloak counts.
+                    if (gmi.whereWorn == MagicItemWearSlot.Cloak  &&  gmi.Name.Length > 21  &&  gmi.Name.Substring(gmi.Name.Length - 20) == " cloak of protection"  &&  gmi.Name.Substring(0, 1) == "+"  &&  int.TryParse(gmi.Name.Substring(1, gmi.Name.Length - 21), out val))
                         return val;
                 }
                 return 0;
@@ -368,7 +367,7 @@ namespace HUtMSiTaPOttNR
                         int val;
                         // Reads a single digit after "+"; with two rings the better one counts,
                         // they do not stack.
-                        if (gmi.Name.Length > 20  &&  gmi.Name.Substring(gmi.Name.Length - 19) == " ring of protection"  &&  gmi.Name.Substring(0, 1) == "+"  &&  int.TryParse(gmi.Name.Substring(2, 1), out val)  &&  currentBest < val)
+                        if (gmi.Name.Length > 20  &&  gmi.Name.Substring(gmi.Name.Length - 19) == " ring of protection"  &&  gmi.Name.Substring(0, 1) == "+"  &&  int.TryParse(gmi.Name.Substring(1, 1), out val)  &&  currentBest < val)
                             currentBest = val;
                     }
                 }
@@ -693,7 +692,7 @@ namespace HUtMSiTaPOttNR
                                     // damage: 2 extra dice at 4 each leaves 8 damage to pass on.
                                     int extraDice = numDice - (20 - le.extraData);
                                     double dmgPerDie = (double)(dam) / (double)(numDice);
-                                    adjustedDam -= (int)((double)(extraDice) * dmgPerDie);
+                                    adjustedDam -= (int)((double)(numDice - extraDice) * dmgPerDie);
                                     le.extraData = 20;
                                     this.lastingEffects.Remove(le);
                                     Console.WriteLine("That just ate through the last of your " + le.name + ".");
