@@ -751,6 +751,8 @@ namespace HUtMSiTaPOttNR
 						return true;
 				}
 			}
+			if (monsters.Count == 0)
+				return true;
 			Console.Write("The ");
 			if (monsters.Count > 1)
 				Console.Write(Plural(monsters[0].FullName));
@@ -770,7 +772,7 @@ namespace HUtMSiTaPOttNR
 		}
 		public bool Cast_LocateAnimals(Spell spell)
 		{
-			if (monsters[0].Category == MonsterCategory.NonPersonMammal || monsters[0].Category == MonsterCategory.NonMammalAnimal)
+			if (monsters.Count > 0 && (monsters[0].Category == MonsterCategory.NonPersonMammal || monsters[0].Category == MonsterCategory.NonMammalAnimal))
 				Console.WriteLine("You Detect Animals right under your nose.");
 			else
 				Console.WriteLine("Yep, there are some animals lurking about somewhere, all right.");
