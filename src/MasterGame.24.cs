@@ -240,10 +240,14 @@ namespace HUtMSiTaPOttNR
             }
 
             System.Console.WriteLine("They all take damage passing through it to get to you.");
-            // Unlike the other area spells, this loop has no friendliness check, so summoned
-            // allies also take thorn damage.
+            // Like the other area spells, this loop skips friendly monsters, so summoned
+            // allies take no thorn damage.
             foreach (Monster monster in new List<Monster>(monsters))
             {
+                if (monster.playerCharacterFriendlyRoundsRemaining > 0)
+                {
+                    continue;
+                }
                 // Damage is 8 plus AC, so a lower AC means less harm. An AC of 2 takes 10, while
                 // an AC of -8 or below takes nothing and is skipped.
                 int damage = 8 + monster.AC;
@@ -1127,16 +1131,8 @@ namespace HUtMSiTaPOttNR
                         }
                         else
                         {
-                            int paralysis = DieRoll(DieType.d4x5);
-                            System.Console.WriteLine("The " + monsterToAssignTo.FullName + " is paralyzed for " + paralysis + " rounds!");
-                            if (monsterToAssignTo.roundsUnableToAct < paralysis)
-                            {
-                                monsterToAssignTo.roundsUnableToAct = paralysis;
-                            }
-                            if (monsterToAssignTo.roundsHelpless < paralysis)
-                            {
-                                monsterToAssignTo.roundsHelpless = paralysis;
-                            }
+                            System.Console.WriteLine("The " + monsterToAssignTo.FullName + " is struck dead!");
+                            monsterToAssignTo.Vanquished();
                         }
                         damageDice = DieType.None;
                         break;
