@@ -941,11 +941,11 @@ namespace HUtMSiTaPOttNR
                 return true;
             }
             // The killer attacks once per caster level until it hits. The target needs a d20 roll
-            // of 15 minus its AC or lower to be hit, so a lower AC makes it harder to hit.
-            // Example: AC 5 is hit on a roll of 10 or less, AC -3 on 18 or less.
+            // of 15 minus its AC or higher to be hit, so a lower AC makes it harder to hit.
+            // Example: AC 5 is hit on a roll of 10 or more, AC -3 on 18 or more.
             for (int x = 0; x < spell.CasterLevel; x++)
             {
-                if (DieRoll(DieType.d20) <= 15 - mon.AC)
+                if (DieRoll(DieType.d20) >= 15 - mon.AC)
                 {
                     Console.WriteLine("It hits!  The " + mon.FullName + " dies of fright!");
                     mon.Vanquished();
