@@ -337,11 +337,11 @@ namespace HUtMSiTaPOttNR
                 Console.Write(howMany + " " + Plural(monsters[0].FullName) + " are");
             Console.WriteLine(" standing right where it landed.");
             Console.WriteLine("All " + howMany + " of them take 2-12 points of damage each.");
-            for (int i = 0; i < howMany; i++)
+            foreach (Monster m in monsters.GetRange(0, howMany))
             {
                 // Each monster takes its own DieType.d6x2 roll, which the message calls 2 to 12. A
                 // false result from TakeDamage stops the spell and is passed back.
-                if (!monsters[i].TakeDamage(DieRoll(DieType.d6x2), DamageType.Heat, 2, null, 0, spell, null))
+                if (!m.TakeDamage(DieRoll(DieType.d6x2), DamageType.Heat, 2, null, 0, spell, null))
                     return false;
             }
             return true;
