@@ -609,6 +609,7 @@ namespace HUtMSiTaPOttNR
 					}
 				///Then the pseudoweapon.
 				if(antiMagicFieldActive==false &&
+				   (pseudoweaponRoundsRemaining>0 || magicallyEnhancedStrength>0) &&
 				   m.DispelMagic(HighestActiveLevel)==true)
 					{
 					Console.Write(MonsterFullNameWithOrdinal(m,true)+" dispelled your");
