@@ -111,7 +111,7 @@ namespace HUtMSiTaPOttNR
 								// Pseudoweapon and enhanced strength are tested against a single
 								// level, HighestActiveLevel, rather than each spell's own caster
 								// level. This runs only if no lasting effect was dispelled above.
-								if (!antiMagicFieldActive && monst.DispelMagic(HighestActiveLevel))
+								if (!antiMagicFieldActive && (pseudoweaponRoundsRemaining > 0 || magicallyEnhancedStrength > 0) && monst.DispelMagic(HighestActiveLevel))
 								{	Console.Write(MonsterFullNameWithOrdinal(monst, true) + " dispelled your");
 									if (pseudoweaponRoundsRemaining > 0)
 									{	pseudoweaponRoundsRemaining = 0;
