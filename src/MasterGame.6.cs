@@ -81,6 +81,8 @@ namespace HUtMSiTaPOttNR {
                     return rnd.Next(1, 7) + rnd.Next(1, 7) + 3;
                 case DieType.d6x2_4:
                     return rnd.Next(1, 7) + rnd.Next(1, 7) + 4;
+                case DieType.d6x2_1:
+                    return rnd.Next(1, 7) + rnd.Next(1, 7) + 1;
                 case DieType.d10x2:
                     return rnd.Next(1, 11) + rnd.Next(1, 11);
                 case DieType.d10x3:
@@ -201,7 +203,7 @@ namespace HUtMSiTaPOttNR {
                 return DieType.d6x9;
             } else if (d6es < 10.1) {
                 return DieType.d6x10;
-            } else if (d6es > 11.1 && d6es < 12.1) {
+            } else if (d6es < 12.1) {
                 return DieType.d6x12;
             } else {
                 return DieType.None;
