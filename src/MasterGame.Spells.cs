@@ -1015,12 +1015,12 @@ spell.Name));
         {
             Console.WriteLine("You create " + spell.CasterLevel + " cubic feet of iron in midair, which crashes to the ground.");
 
-            if (this.monsters.Count > 0)
+            if (this.monsters.Any(m => m.playerCharacterFriendlyRoundsRemaining <= 0))
             {
                 Monster monster;
 
-                // Picks hostile monsters at random until it gets one. This loops forever if every
-                // monster in the room is friendly.
+                // Picks hostile monsters at random until it gets one. At least one hostile
+                // monster is present, so the loop ends.
                 do
                 {
                     monster = this.monsters[rnd.Next(0, this.monsters.Count)];
