@@ -71,7 +71,7 @@ namespace HUtMSiTaPOttNR
 			List<GeneralMagicItem> magicItemsWithAppropriateCanUseDelegate = new List<GeneralMagicItem>();
 			foreach (GeneralMagicItem gmi in magicItems)
 			{	if (gmi.CanUseDelegate != null)
-				{	bool usedByAllowedClasses = true;
+				{	bool usedByAllowedClasses = false;
 					foreach (CharClass cc in gmi.classesAllowed)
 					{	if (ActiveClassesInclude(cc))
 						{	usedByAllowedClasses = true;
