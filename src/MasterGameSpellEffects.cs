@@ -167,7 +167,7 @@ namespace HUtMSiTaPOttNR
                     target.Name != "chromatic dragon" &&
                     !target.Name.EndsWith(" elemental"))
                     Console.WriteLine("A " + target.Name + " isn't from another plane, you jaywalking jaybird!");
-                else if (target.SaveVsMagic(spell.CasterLevel - target.Level, DamageType.Normal))
+                else if (target.SaveVsMagic(target.Level - spell.CasterLevel, DamageType.Normal))
                     Console.WriteLine("Ooh, too bad, it makes its saving throw and stays put.");
                 else
                 {
@@ -709,12 +709,15 @@ namespace HUtMSiTaPOttNR
         {
             Console.Write("Which room number do you want to teleport to? ");
             int numberToTeleport = -1;
-            // The loop repeats until a non-negative number is entered. A failed parse sets the
-            // value to 0, which ends it.
+            // The loop repeats until a non-negative number is entered. A failed parse resets the
+            // value to -1, which keeps it going.
             do
             {
                 if (!int.TryParse(Console.ReadLine(), out numberToTeleport))
+                {
                     Console.WriteLine("That's not right!  That's not even wrong!");
+                    numberToTeleport = -1;
+                }
                 else if (numberToTeleport < 0)
                     Console.WriteLine("There are no negatively numbered rooms.  Try again.");
             }
