@@ -146,7 +146,7 @@ namespace HUtMSiTaPOttNR
 				Monster newMonster=new Monster(
 					"shadow monster",HitDieType.d8x20,0,
 					anyMonsterSavesVsMagic ? 10 : -4,1,
-					new DieType[] {anyMonsterSavesVsMagic ? DieType.d4x20 : DieType.d6x20},DamageType.Normal,
+					new DieType[] {anyMonsterSavesVsMagic ? NumberOfd6es(20/5.0) : DieType.d6x20},DamageType.Normal,
 					Alignment.Neutral,0,MonsterSize.Medium,
 					MonsterCategory.None,MonsterInitiativeType.Normal,UndeadTurningType.None,
 					0,0,null,null,null,null,null,
