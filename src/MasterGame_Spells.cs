@@ -382,7 +382,7 @@ namespace HUtMSiTaPOttNR
                     else if ((mon.Name == "elf")
                     && ((rnd.Next(1, 11) > 1)))
                         Console.WriteLine("Elves are 90% resistant to charm and sleep spells, you know.");
-                    else if (mon.SaveVsMagic((mon.Level <= 5 && monsters[0].HDType != HitDieType.d8x5 ? -2 : 0), DamageType.Normal))
+                    else if (mon.SaveVsMagic((mon.Level <= 5 && mon.HDType != HitDieType.d8x5 ? -2 : 0), DamageType.Normal))
                         Console.WriteLine(MonsterFullNameWithOrdinal(mon, true) + " made its saving throw.");
                     else
                     {
