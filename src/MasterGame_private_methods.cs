@@ -191,7 +191,7 @@ namespace HUtMSiTaPOttNR
 					damageType = DamageType.PoisonGas;
 					canSaveForHalf = false;
 				}
-				if (IsImmuneToDragonBreath || IsImmuneToPoison)
+				if (IsImmuneToDragonBreath || ((damageType == DamageType.PoisonGas) && (IsImmuneToGas || IsImmuneToPoison)))
 				{
                     System.Console.WriteLine("Fortunately, you're completely protected from it.");
 					return true;
@@ -272,9 +272,9 @@ namespace HUtMSiTaPOttNR
 			int coldBreathCount = monster.stateVariable & 3;
 			int gasBreathCount = (monster.stateVariable >> 2) & 3;
 			int soundBreathCount = (monster.stateVariable >> 4) & 3;
-			// Bahamut breathes only while every counter is below 2, so once any one breath type
-			// has been used twice, all breathing stops.
-			if ((rnd.Next(1, 3) == 1) && (coldBreathCount < 2) && (gasBreathCount < 2) && (soundBreathCount < 2))
+			// Bahamut breathes while any counter is below 2, so breathing stops only once every
+			// breath type has been used twice.
+			if ((rnd.Next(1, 3) == 1) && ((coldBreathCount < 2) || (gasBreathCount < 2) || (soundBreathCount < 2)))
             {
 				continueAttacks = false;
 				bool breathed = false;
@@ -556,7 +556,7 @@ namespace HUtMSiTaPOttNR
 				// takes 2.
 				if (damage + monster.stateVariable > monster.HitPoints)
 				{
-					damage = monster.HitPoints - monster.stateVariable;
+					damage = Math.Max(0, monster.HitPoints - monster.stateVariable);
 				}
 				System.Console.WriteLine("The tick sucks " + damage + " hit points of blood out of you!  SPOOOON!");
 				// Unlike most breath damage, the drain passes true as the last argument.
@@ -571,6 +571,7 @@ namespace HUtMSiTaPOttNR
 					monster.latchedOntoTarget = false;
 					return true;
 				}
+				return true;
 			}
 			continueAttacks = true;
 			return true;
@@ -585,7 +586,7 @@ namespace HUtMSiTaPOttNR
 				// The same cap applies here, keeping the tick's total at or below its HitPoints.
 				if (damage + monster.stateVariable > monster.HitPoints)
 				{
-					damage = monster.HitPoints - monster.stateVariable;
+					damage = Math.Max(0, monster.HitPoints - monster.stateVariable);
 				}
 				System.Console.WriteLine("The tick sucks " + damage + " hit points of blood out of " + MonsterFullNameWithOrdinal(target, false) + "!");
 				target.TakeDamage(damage, DamageType.Normal, 1, null, 10, null, monster);
