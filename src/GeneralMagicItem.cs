@@ -3336,7 +3336,7 @@ namespace HUtMSiTaPOttNR
       else  // dwarf, gnome, halfling, or half-orc control
         hNames = new string[] { words[2] };
       int remainingHdUnits = 32;
-      foreach (Monster monster in MasterGame.Instance.monsters)
+      foreach (Monster monster in new List<Monster>(MasterGame.Instance.monsters))
       {
         if (monster.playerCharacterFriendlyRoundsRemaining <= 0)
         {

@@ -371,14 +371,6 @@ namespace HUtMSiTaPOttNR
                 Console.WriteLine("You have successfully charmed " + MonsterFullNameWithOrdinal(mon, false) + "!");
                 mon.MakeFriendly(int.MaxValue);
             }
-            // Only once all of them are friendly do they, and any friend aimed at one of them,
-            // pick their targets; one with nobody left to fight wanders off.
-            foreach (Monster occupant in new List<Monster>(monsters))
-            {
-                if (monsters.Contains(occupant) && occupant.playerCharacterFriendlyRoundsRemaining > 0
-                && (succumbed.Contains(occupant) || (occupant.aggroTarget != null && succumbed.Contains(occupant.aggroTarget))))
-                    AssignNewAggroTarget(occupant);
-            }
             return true;
         }
 

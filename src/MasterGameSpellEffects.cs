@@ -468,7 +468,7 @@ namespace HUtMSiTaPOttNR
             }
             // By this point every hostile monster has saved repeatedly. A further save makes it
             // collapse for d4 rounds, and a failure makes it friendly for d4_1 rounds.
-            foreach (Monster monst in this.monsters)
+            foreach (Monster monst in new List<Monster>(this.monsters))
             {
                 if (monst.playerCharacterFriendlyRoundsRemaining <= 0)
                 {

@@ -2062,12 +2062,12 @@ namespace HUtMSiTaPOttNR
         {
             bool notPrevFriendly = playerCharacterFriendlyRoundsRemaining <= 0;
             playerCharacterFriendlyRoundsRemaining = numRounds;
-            // Reassigning targets happens only when this monster is already friendly and still
-            // present. Friendly monsters aimed at it pick new targets, and it picks one itself.
-            if ((!notPrevFriendly) && MasterGame.Instance.monsters.Contains(this))
+            // Reassigning targets happens only when this monster was not already friendly and is
+            // still present. Friendly monsters aimed at it pick new targets, and it picks one itself.
+            if (notPrevFriendly && MasterGame.Instance.monsters.Contains(this))
             {
                 // If things were already aggroed against it, choose a new aggro target:
-                foreach (Monster occupant in MasterGame.Instance.monsters)
+                foreach (Monster occupant in new List<Monster>(MasterGame.Instance.monsters))
                     if (occupant.playerCharacterFriendlyRoundsRemaining > 0)
                         if (occupant.aggroTarget == this)
                             MasterGame.Instance.AssignNewAggroTarget(occupant);
