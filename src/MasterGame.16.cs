@@ -287,9 +287,9 @@ namespace HUtMSiTaPOttNR {
 
 				foreach (Spell spell in spells)
 				{
-					// Spells are matched by delegate equality against Cast_FeatherFall. Delegates
+					// Spells are matched by delegate equality against Cast_PhaseDoor. Delegates
 					// compare equal when they share the same target and method.
-					if (spell.CastDelegate == new Spell.Cast(Cast_FeatherFall))
+					if (spell.CastDelegate == new Spell.Cast(Cast_PhaseDoor))
 					{
 						// That's phase door.
 
