@@ -58,12 +58,14 @@ namespace HUtMSiTaPOttNR.Tests
             MasterGame.rnd = new FixedRandom (true);
 
             // Level 2: rooms 1 and 2 hold giant spiders; flee forward from the first, back from
-            // the second, and leave from room 1, which is empty on the way back.
-            bool alive = Trip ("2\na\nr\nr\n", out string text);
+            // the second, go on to room 2 again and back, and leave from room 1; both are empty
+            // on the way back.
+            bool alive = Trip ("2\na\nr\na\nr\nr\n", out string text);
 
             Assert.True (alive);
             Assert.Equal (0, Game.room);
-            Assert.Contains ("You enter room number 2.", text);
+            Assert.Equal (1, GameRun.Count (text, "You enter room number 2."));
+            Assert.Contains ("You return to room number 2.", text);
             Assert.Contains ("You return to room number 1.", text);
             Assert.Contains ("Saying goodbye to the dungeon", text);
         }
@@ -164,6 +166,24 @@ namespace HUtMSiTaPOttNR.Tests
             Game.GenerateMonstersForRoom ();
             Assert.Equal ("xeroc", Assert.Single (Game.monsters).Name);
             Game.monsters.Clear ();
+        }
+
+        [Fact]
+        public void APotionOfAnimalControlTurnsTheAnimalOnItsComrade ()
+        {
+            SetUpHero (12, 10, 0);
+            MasterGame.rnd = new FixedRandom (false);
+            Monster rat = new Monster (Game.FindMonsterTypeByName ("giant rat"));
+            Monster orc = new Monster (Game.FindMonsterTypeByName ("orc"));
+            Game.monsters.AddRange (new[] { orc, rat });
+            Game.magicItems.Add (new GeneralMagicItem ("potion of animal control", 500, 250, new List<MagicItemWearSlot> (), CharClass.Fighter));
+
+            string text = GameRun.Fight ("v\n1\na\na\na\n");
+
+            Assert.Contains ("You try to control 1 of the critters here.", text);
+            Assert.Contains ("The giant rat is yours to command!", text);
+            Assert.Same (orc, rat.aggroTarget);
+            Assert.Empty (Game.magicItems);
         }
 
         [Fact]

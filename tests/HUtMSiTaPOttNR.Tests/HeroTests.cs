@@ -282,6 +282,25 @@ namespace HUtMSiTaPOttNR.Tests
         }
 
         [Fact]
+        public void ArmourOutOfReachIsNotBoughtWhenTheBuyerGivesUp ()
+        {
+            // Leather (1) costs 5 and studded leather (2) 15: with 10 gp, ask for the studded,
+            // then for none.
+            ClearHero ();
+            Game.classes = new[] { new CharClassInfo (CharClass.Fighter, 1, 0, false, true, true, false) };
+            Game.gold = 10;
+            var output = new StringWriter ();
+            Console.SetOut (output);
+            Console.SetIn (new StringReader ("2\n0\n"));
+
+            typeof (MasterGame).GetMethod ("BuyArmor", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke (Game, null);
+
+            Assert.Contains ("Sorry, that's out of your price range of 10 gp.", output.ToString ());
+            Assert.Null (Game.armor);
+            Assert.Equal (10, Game.gold);
+        }
+
+        [Fact]
         public void TheCharacterSheetFromARoomShowsTheHeroWithoutWaiting ()
         {
             ClearHero ();
@@ -295,6 +314,12 @@ namespace HUtMSiTaPOttNR.Tests
             Game.exceptionalStats = new[] { 50, 0, 0, 0, 0, 0, 0 };
             Game.gold = 12;
             Game.wielded = new Weapon (Game.FindWeaponTypeByName ("battle axe"), 0, 0, Weapon.SpecialPower.None, false);
+            // A +2 ring and a +1 cloak of protection take 3 off the armour class of 10.
+            var ring = new GeneralMagicItem ("+2 ring of protection", 20000, 4000, new List<MagicItemWearSlot> { MagicItemWearSlot.MainHandRing }, CharClass.Fighter);
+            var cloak = new GeneralMagicItem ("+1 cloak of protection", 10000, 1000, new List<MagicItemWearSlot> { MagicItemWearSlot.Cloak }, CharClass.Fighter);
+            ring.whereWorn = MagicItemWearSlot.MainHandRing;
+            cloak.whereWorn = MagicItemWearSlot.Cloak;
+            Game.magicItems.AddRange (new[] { ring, cloak });
             var output = new StringWriter ();
             Console.SetOut (output);
 
@@ -304,7 +329,7 @@ namespace HUtMSiTaPOttNR.Tests
             Assert.Contains ("Gorbash, lawful good dwarf 1st level fighter", sheet);
             Assert.Contains ("18/50 Strength", sheet);
             Assert.Contains ("7 Comeliness", sheet);
-            Assert.Contains ("Hit points: 10 of 10", sheet);
+            Assert.Contains ("Hit points: 10 of 10    Armor class: 7", sheet);
             Assert.Contains ("Main hand: battle axe", sheet);
             Assert.Contains ("Gold: 12", sheet);
             Assert.DoesNotContain ("--More--", sheet);

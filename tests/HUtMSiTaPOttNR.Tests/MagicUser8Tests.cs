@@ -140,6 +140,14 @@ namespace HUtMSiTaPOttNR.Tests
             // The charmed turn on a monster still hostile (the lowest roll picks the first).
             Assert.Same (monsters[0], monsters[1].aggroTarget);
             Assert.Same (monsters[0], monsters[4].aggroTarget);
+
+            // A room charmed whole has nobody left to fight, so the charmed wander off. Both fail
+            // their saves on a 1, and the ogre first turns on the kobold (the second monster).
+            SetUp (5, false, "ogre", "kobold");
+            MasterGame.rnd = new ScriptedRandom (1, 1, 1);
+            text = Cast ("mass charm");
+            Assert.Empty (Game.monsters);
+            Assert.Equal (2, GameRun.Count (text, "wanders off."));
         }
 
         [Fact]
