@@ -5,8 +5,8 @@ namespace HUtMSiTaPOttNR
 {
     public partial class MasterGame
     {
-        // The 7th-level magic-user spells that the catalog in MasterGame.28.cs hands out and that
-        // had no Cast_ method yet. Each returns false only when the player dies.
+        // The 7th-level magic-user spells that the catalog in MasterGame.SpellCatalogs.cs hands
+        // out. Each returns false only when the player dies.
 
         public bool Cast_LimitedWish(Spell spell)
         {
