@@ -10,13 +10,13 @@ namespace HUtMSiTaPOttNR
 		/// the round is skipped.
 		/// </summary>
 		private bool MonstsAtk(int round, bool runningAway)
-		{	int knowledgeOgres = 0,
-				knowledgeGenericOgre = 0, 
-				knowledgeOgresSpecific = 0,
-				knowledgeOgresMagi = 0,
-				knowledgeGenericTrolls = 0, 
-				knowledgeTrollsSpecific = 0, 
-				knowledgeTrollsMagi = 0;
+		{	int attacksMadeVsShieldThisRound = 0,
+				undeadHitDiceHedgedSoFarThisRound = 0, 
+				earthElementalHitDiceHedgedSoFarThisRound = 0,
+				waterElementalHitDiceHedgedSoFarThisRound = 0,
+				airElementalHitDiceHedgedSoFarThisRound = 0, 
+				fireElementalHitDiceHedgedSoFarThisRound = 0, 
+				generalElementalHitDiceHedgedSoFarThisRound = 0;
 			// The loop works on a snapshot, so each monster is checked against the live list
 			// before it acts. A monster removed earlier in the round is skipped rather than acting
 			// after death.
@@ -63,16 +63,16 @@ namespace HUtMSiTaPOttNR
 							}
 
 							if (monst.aggroTarget.playerCharacterFriendlyRoundsRemaining > 0 
-									&& monst.HedgedWhenAttackingPlayerFriendlyMonster(ref knowledgeGenericOgre, ref knowledgeGenericTrolls, 
-									ref knowledgeOgresSpecific, ref knowledgeTrollsSpecific, ref knowledgeOgresMagi, ref knowledgeTrollsMagi))
+									&& monst.HedgedWhenAttackingPlayerFriendlyMonster(ref undeadHitDiceHedgedSoFarThisRound, ref airElementalHitDiceHedgedSoFarThisRound, 
+									ref earthElementalHitDiceHedgedSoFarThisRound, ref fireElementalHitDiceHedgedSoFarThisRound, ref waterElementalHitDiceHedgedSoFarThisRound, ref generalElementalHitDiceHedgedSoFarThisRound))
 								Console.WriteLine(MonsterFullNameWithOrdinal(monst, true) + " tries to hit " + 
 										MonsterFullNameWithOrdinal(monst.aggroTarget, false) + ", but is kept at bay.");
 							else
-							{	if (!monst.PerformAttackRoutine(round, ref knowledgeOgres, runningAway)) return false;
+							{	if (!monst.PerformAttackRoutine(round, ref attacksMadeVsShieldThisRound, runningAway)) return false;
 								// A hasted monster runs its whole attack routine a second time.
 								// The haste check comes after the first routine, which may have
 								// changed roundsHasted.
-								if (monst.roundsHasted > 0) if (!monst.PerformAttackRoutine(round, ref knowledgeOgres, runningAway)) return false;
+								if (monst.roundsHasted > 0) if (!monst.PerformAttackRoutine(round, ref attacksMadeVsShieldThisRound, runningAway)) return false;
 							}
 						}
 						else if (!monst.cantAttackUnlessAttacked && monst.playerCharacterFriendlyRoundsRemaining <= 0)
@@ -141,8 +141,8 @@ namespace HUtMSiTaPOttNR
 							if (IsProtectedFromEvil && monst.HedgedByProtectionFromEvil
 									|| IsProtectedFromGood && monst.HedgedByProtectionFromGood)
 								weAreBeingHedged = true;
-							else if (monst.HedgedWhenAttackingPlayerFriendlyMonster(ref knowledgeGenericOgre, ref knowledgeGenericTrolls, 
-									ref knowledgeOgresSpecific, ref knowledgeTrollsSpecific, ref knowledgeOgresMagi, ref knowledgeTrollsMagi))
+							else if (monst.HedgedWhenAttackingPlayerFriendlyMonster(ref undeadHitDiceHedgedSoFarThisRound, ref airElementalHitDiceHedgedSoFarThisRound, 
+									ref earthElementalHitDiceHedgedSoFarThisRound, ref fireElementalHitDiceHedgedSoFarThisRound, ref waterElementalHitDiceHedgedSoFarThisRound, ref generalElementalHitDiceHedgedSoFarThisRound))
 								weAreBeingHedged = true;
 							if (weAreBeingHedged)
 								Console.WriteLine(MonsterFullNameWithOrdinal(monst, true) + " tries to hit you, but is kept at bay.");
@@ -152,8 +152,8 @@ namespace HUtMSiTaPOttNR
 							}
 							else if (!MonsterStrikesThroughPrismaticSphere(monst)) return false;
 							else if (monsters.Contains(monst))
-							{	if (!monst.PerformAttackRoutine(round, ref knowledgeOgres, runningAway)) return false;
-								if (monst.roundsHasted > 0) if (!monst.PerformAttackRoutine(round, ref knowledgeOgres, runningAway)) return false;
+							{	if (!monst.PerformAttackRoutine(round, ref attacksMadeVsShieldThisRound, runningAway)) return false;
+								if (monst.roundsHasted > 0) if (!monst.PerformAttackRoutine(round, ref attacksMadeVsShieldThisRound, runningAway)) return false;
 							}
 						}
 					}
