@@ -302,7 +302,7 @@ namespace HUtMSiTaPOttNR
 
 		// A missile isn't necessarily even that--a manual catapult qualifies.
 		public int AC(bool missile = false, bool mechanicallyPropelled = false)
-		{	int bestKnask = 10;
+		{	int monkAC = 10;
 			bool canBeDexed = false;
 
 			// Could be monk cum paladin.
@@ -316,60 +316,60 @@ namespace HUtMSiTaPOttNR
 						case (CharClass.Monk):
 							switch (c.level)
 							{	case (1):
-									if (bestKnask > 10)
-										bestKnask = 10;
+									if (monkAC > 10)
+										monkAC = 10;
 									break;
 								case (2):
-									if (bestKnask > 9)
-										bestKnask = 9;
+									if (monkAC > 9)
+										monkAC = 9;
 									break;
 								case (3):
-									if (bestKnask > 8)
-										bestKnask = 8;
+									if (monkAC > 8)
+										monkAC = 8;
 									break;
 								case (4): case (5):
-									if (bestKnask > 7)
-										bestKnask = 7;
+									if (monkAC > 7)
+										monkAC = 7;
 									break;
 								case (6):
-									if (bestKnask > 6)
-										bestKnask = 6;
+									if (monkAC > 6)
+										monkAC = 6;
 									break;
 								case (7):
-									if (bestKnask > 5)
-										bestKnask = 5;
+									if (monkAC > 5)
+										monkAC = 5;
 									break;
 								case (8):
-									if (bestKnask > 4)
-										bestKnask = 4;
+									if (monkAC > 4)
+										monkAC = 4;
 									break;
 								case (9): case (10):
-									if (bestKnask > 3)
-										bestKnask = 3;
+									if (monkAC > 3)
+										monkAC = 3;
 									break;
 								case (11):
-									if (bestKnask > 2)
-										bestKnask = 2;
+									if (monkAC > 2)
+										monkAC = 2;
 									break;
 								case (12):
-									if (bestKnask > 1)
-										bestKnask = 1;
+									if (monkAC > 1)
+										monkAC = 1;
 									break;
 								case (13):
-									if (bestKnask > 0)
-										bestKnask = 0;
+									if (monkAC > 0)
+										monkAC = 0;
 									break;
 								case (14): case (15):
-									if (bestKnask > -1)
-										bestKnask = -1;
+									if (monkAC > -1)
+										monkAC = -1;
 									break;
 								case (16):
-									if (bestKnask > -2)
-										bestKnask = -2;
+									if (monkAC > -2)
+										monkAC = -2;
 									break;
 								default:
-									if (bestKnask > -3)
-										bestKnask = -3;
+									if (monkAC > -3)
+										monkAC = -3;
 									break;
 							}
 							break;
@@ -400,33 +400,33 @@ namespace HUtMSiTaPOttNR
 			}
 			if (canBeDexed) zeroEffectShield += AC_adjustmentForDexterity;
 			// Now we figure how much worse it is using armor, shield, and bracers of defense.
-			int armorAndShieldKnask = 10;
+			int armorAndShieldAC = 10;
 
 			if (!antiMagicFieldActive)
-			{	armorAndShieldKnask = BracersOfDefenseAC;
-				if (armorAndShieldKnask > 3)
+			{	armorAndShieldAC = BracersOfDefenseAC;
+				if (armorAndShieldAC > 3)
 				{	foreach (LastingEffect l in lastingEffects)
 					{	if (l.name == "phantom armor")
-						{	armorAndShieldKnask = 3;
+						{	armorAndShieldAC = 3;
 							break;
 						}
 					}
 				}
 			}
-			if (armor != null && armor.AC < armorAndShieldKnask)
-				armorAndShieldKnask = armor.AC;
-			if (armorAndShieldKnask > 5 && !antiMagicFieldActive && IsWearingARobeOfTheArchmagi)
-				armorAndShieldKnask = 5;
+			if (armor != null && armor.AC < armorAndShieldAC)
+				armorAndShieldAC = armor.AC;
+			if (armorAndShieldAC > 5 && !antiMagicFieldActive && IsWearingARobeOfTheArchmagi)
+				armorAndShieldAC = 5;
 
 			if (shieldWorn != null)
-			{	armorAndShieldKnask--;
-				if (!antiMagicFieldActive) armorAndShieldKnask -= shieldWorn.Plus;
+			{	armorAndShieldAC--;
+				if (!antiMagicFieldActive) armorAndShieldAC -= shieldWorn.Plus;
 			}
-			if (canBeDexed) armorAndShieldKnask += AC_adjustmentForDexterity;
+			if (canBeDexed) armorAndShieldAC += AC_adjustmentForDexterity;
 
 			// These bonuses are subtracted from whichever base wins. Some stay active even inside
 			// an anti-magic field.
-			int nonStackingKnasks = CloakOfProtectionBonus + 
+			int nonStackingBonuses = CloakOfProtectionBonus + 
 					RingOfProtectionACBonus + 
 					BootsOfSpeedACBonus + 
 					PotionOfInvulnerabilityBonus + 
@@ -434,12 +434,12 @@ namespace HUtMSiTaPOttNR
 					((antiMagicFieldActive || missile) ? 0 : defenderACBonus);
 			// Only the lowest base is used. On ties, the later branches win, so the monk value is
 			// preferred over an equal armour or shield value.
-			if (armorAndShieldKnask < zeroEffectShield && armorAndShieldKnask < bestKnask)
-				return armorAndShieldKnask - nonStackingKnasks;
-			else if (zeroEffectShield < bestKnask)
-				return zeroEffectShield - nonStackingKnasks;
+			if (armorAndShieldAC < zeroEffectShield && armorAndShieldAC < monkAC)
+				return armorAndShieldAC - nonStackingBonuses;
+			else if (zeroEffectShield < monkAC)
+				return zeroEffectShield - nonStackingBonuses;
 			else
-				return bestKnask - nonStackingKnasks;
+				return monkAC - nonStackingBonuses;
 		}
 
 		/// <summary>
@@ -447,7 +447,7 @@ namespace HUtMSiTaPOttNR
 		/// add half their level, rounded up, when a weapon is given. For example, level 5 gives 3.
 		/// </summary>
 		public int DmgBonus(Weapon w, Monster target)
-		{	int bestKnask = 0;
+		{	int bestBonus = 0;
 			// For now, only count highest level.
 			foreach (CharClassInfo c in Instance.classes)
 			{	if (c.abilitiesUsableThisGame) 
@@ -475,26 +475,26 @@ namespace HUtMSiTaPOttNR
 							// Thief, Wizard.
 							break;
 					}
-					if (bestKnask < worstCase)
-						bestKnask = worstCase;
+					if (bestBonus < worstCase)
+						bestBonus = worstCase;
 				}
 			}
 
 			// Tenser's
-			if (UnderTensersTransformation) bestKnask += 2;
+			if (UnderTensersTransformation) bestBonus += 2;
 			// Potion of giant strength
-			bestKnask += PotionOfGiantStrengthDamageBonus;
+			bestBonus += PotionOfGiantStrengthDamageBonus;
 
 			if (w != null && !Instance.antiMagicFieldActive)
-			{	if (w == Instance.wielded) bestKnask += w.PlusVs(target) - Instance.defenderACBonus;
-				else bestKnask += w.PlusVs(target);
+			{	if (w == Instance.wielded) bestBonus += w.PlusVs(target) - Instance.defenderACBonus;
+				else bestBonus += w.PlusVs(target);
 				if (w.UnusualPower == Weapon.SpecialPower.Holy && Instance.ActiveClassesInclude(CharClass.Paladin) 
-						&& target != null && target.Align == Alignment.ChaoticEvil) bestKnask += 10;
+						&& target != null && target.Align == Alignment.ChaoticEvil) bestBonus += 10;
 				else if (w.UnusualPower == Weapon.SpecialPower.Thunderbolts && Instance.IsWearingGauntletsOfOgrePower && Instance.IsWearingAGirdleOfGiantStrength)
-					bestKnask += 6;
+					bestBonus += 6;
 			}
 
-			return bestKnask;
+			return bestBonus;
 		}
 
 		/// <summary>
