@@ -2261,8 +2261,7 @@ namespace HUtMSiTaPOttNR
       Console.WriteLine("You wink out of sight.");
       foreach (Monster monster in MasterGame.Instance.monsters)
       {
-        bool dummy;
-        if ((monster.playerCharacterFriendlyRoundsRemaining <= 0) && monster.DetectInvisible(out dummy))
+        if ((monster.playerCharacterFriendlyRoundsRemaining <= 0) && monster.DetectInvisible(out _))
         {
           return true;
         }

@@ -13,14 +13,14 @@ namespace HUtMSiTaPOttNR
             // blocked or reflected.
             if (m != null)
             {
-                foreach (var foo in this.lastingEffects)
+                foreach (var le in this.lastingEffects)
                 {
-                    if (foo.name == "negative plane protection")
+                    if (le.name == "negative plane protection")
                     {
                         // Removing from lastingEffects inside its own foreach is only survivable
                         // because every path after this either returns or breaks before the
                         // enumerator advances.
-                        this.lastingEffects.Remove(foo);
+                        this.lastingEffects.Remove(le);
                         Console.WriteLine("Your negative plane protection dissipates, trying to protect you.");
                         // The protection is consumed whether or not this save succeeds; a failed
                         // save falls through to the normal drain below.
@@ -29,7 +29,7 @@ namespace HUtMSiTaPOttNR
                             Console.WriteLine("It works!  You don't lose any levels, and the " + m.FullName + " takes damage!");
                             // Return value mirrors the monster's TakeDamage result rather than the
                             // player's state, since no level was lost.
-                            if (m.TakeDamage(MasterGame.DieRoll(DieType.d6x2), DamageType.Normal, 2, null, 10, foo.spell))
+                            if (m.TakeDamage(MasterGame.DieRoll(DieType.d6x2), DamageType.Normal, 2, null, 10, le.spell))
                                 return true;
                             else
                                 return false;
