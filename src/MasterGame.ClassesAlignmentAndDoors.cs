@@ -46,6 +46,7 @@ namespace HUtMSiTaPOttNR
         public List<Alignment> GetAllowedAlignments(bool newClass)
         {
             List<Alignment> al = new List<Alignment>();
+            bool seeded = false;
             foreach (CharClassInfo c in classes)
             {
                 if (c.retired || !c.abilitiesUsableThisGame)
@@ -53,8 +54,9 @@ namespace HUtMSiTaPOttNR
                 // Catalog lookup relies on the class enum value being a valid index into
                 // classCatalog.
                 ClassCatalogEntry cce = classCatalog[(int)c.char_class];
-                if (al.Count == 0)
+                if (!seeded)
                 {
+                    seeded = true;
                     al.AddRange(cce.alignmentsAllowedAtCreation);
                     if (!newClass && cce.additionalAlignmentsThatCanBeSwitchedTo != null)
                         al.AddRange(cce.additionalAlignmentsThatCanBeSwitchedTo);
@@ -110,7 +112,7 @@ namespace HUtMSiTaPOttNR
             for (; ; )
             {
                 Console.Write("Your choice");
-                if (newClass)
+                if (!newClass)
                     Console.Write(" (0 for none)");
                 Console.Write("? ");
                 if (!Int32.TryParse(Console.ReadLine(), out choice))

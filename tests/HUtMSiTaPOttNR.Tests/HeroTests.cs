@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -88,7 +89,7 @@ namespace HUtMSiTaPOttNR.Tests
             Console.SetIn (new Answers (output, o =>
                 o.EndsWith ("Your race? ") ? Number (o, raceName) :
                 o.EndsWith ("Your class? ") ? Number (o, classNames) :
-                o.EndsWith ("Your choice (0 for none)? ") ? "1" : null));
+                o.EndsWith ("Your choice? ") ? "1" : null));
             try
             {
                 Game.GenerateNewPlayerCharacter ();
@@ -298,6 +299,32 @@ namespace HUtMSiTaPOttNR.Tests
             Assert.Contains ("Sorry, that's out of your price range of 10 gp.", output.ToString ());
             Assert.Null (Game.armor);
             Assert.Equal (10, Game.gold);
+        }
+
+        [Fact]
+        public void AlignmentsAreThoseAllTheClassesShareAndZeroKeepsTheOldOneOnlyWhereOffered ()
+        {
+            // A paladin and a thief share no alignment at creation, and a fighter after them
+            // brings none back.
+            ClearHero ();
+            Game.classes = new[] { CharClass.Paladin, CharClass.Thief, CharClass.Fighter }.Select (c => new CharClassInfo (c, 1, 0, false, true, true, false)).ToArray ();
+            Assert.Empty (Game.GetAllowedAlignments (true));
+
+            // A change of alignment offers 0 and takes it; a choice that must be made does not.
+            Game.classes = new[] { new CharClassInfo (CharClass.Fighter, 1, 0, false, true, true, false) };
+            Game.alignment = Alignment.ChaoticGood;
+            var output = new StringWriter ();
+            Console.SetOut (output);
+            Console.SetIn (new StringReader ("0\n0\n1\n"));
+            Assert.False (Game.ChooseAlignment (false));
+            Assert.Contains ("Your choice (0 for none)? ", output.ToString ());
+            Assert.Equal (Alignment.ChaoticGood, Game.alignment);
+
+            output.GetStringBuilder ().Clear ();
+            Assert.True (Game.ChooseAlignment (true));
+            Assert.DoesNotContain ("0 for none", output.ToString ());
+            Assert.Contains ("That's not a choice", output.ToString ());
+            Assert.Equal (Alignment.LawfulGood, Game.alignment);
         }
 
         [Fact]
