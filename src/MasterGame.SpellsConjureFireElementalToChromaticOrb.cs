@@ -649,8 +649,7 @@ namespace HUtMSiTaPOttNR
         {
             string newMonsterType;
             int Table5_Creature = rnd.Next(1, 101);
-            // Only 1 to 3 and 4 to 8 can be reached here. Every later test repeats the bound 8 and
-            // never matches, so any roll from 9 up falls through to ReincarnationNewSpecies.
+            // A roll above 85 takes the magic-user's table, ReincarnationNewSpecies.
             if (Table5_Creature <= 3)
             {
                 newMonsterType = "badger";
@@ -659,75 +658,75 @@ namespace HUtMSiTaPOttNR
             {
                 newMonsterType = "black bear";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 12)
             {
                 newMonsterType = "brown bear";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 16)
             {
                 newMonsterType = "wild boar";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 19)
             {
                 newMonsterType = "centaur";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 23)
             {
                 newMonsterType = "dryad";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 28)
             {
                 newMonsterType = "eagle";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 31)
             {
                 newMonsterType = "elf";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 34)
             {
                 newMonsterType = "faun";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 36)
             {
                 newMonsterType = "fox";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 40)
             {
                 newMonsterType = "gnome";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 44)
             {
                 newMonsterType = "hawk";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 58)
             {
                 newMonsterType = "human";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 61)
             {
                 newMonsterType = "lynx";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 64)
             {
                 newMonsterType = "owl";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 68)
             {
                 newMonsterType = "pixie";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 70)
             {
                 newMonsterType = "raccoon";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 75)
             {
                 newMonsterType = "stag";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 80)
             {
                 newMonsterType = "wolf";
             }
-            else if (Table5_Creature <= 8)
+            else if (Table5_Creature <= 85)
             {
                 newMonsterType = "wolverine";
             }

@@ -512,9 +512,9 @@ namespace HUtMSiTaPOttNR
             }
 
             int modifier;
-            // A positive diff means the player is smarter. The modifier is smallest at 1 to 4
-            // points ahead and grows in both directions, so diff -10 gives +4 and diff 13 gives
-            // +3.
+            // A positive diff means the player is smarter. The target's save gains +1 to +4 when
+            // it is at least as smart, nothing at 1 to 4 points behind, and -1 to -3 further
+            // behind, so diff -10 gives +4 and diff 13 gives -3.
             int diff = stats[(int)Abilities.Int] - target.Intelligence;
             // Numeric ranges are imperfect, but it's simpler this way, to just use one table instead of a special bonus for the player or something, and there are only a couple of fuzzy points regarding Intelligence values so it's not a horrible approximation.
             if (diff <= -9)
@@ -528,11 +528,11 @@ namespace HUtMSiTaPOttNR
             else if (diff <= 4)
                 modifier = 0;
             else if (diff <= 8)
-                modifier = 1;
+                modifier = -1;
             else if (diff <= 12)
-                modifier = 2;
+                modifier = -2;
             else
-                modifier = 3;
+                modifier = -3;
 
             if (target.SaveVsMagic(modifier, DamageType.Normal))
             {

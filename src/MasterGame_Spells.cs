@@ -596,31 +596,31 @@ namespace HUtMSiTaPOttNR
                 return "bugbear";
             else if (percentile <= 11)
                 return "dwarf";
-            else if (percentile <= 11)
+            else if (percentile <= 18)
                 return "elf";
-            else if (percentile <= 11)
+            else if (percentile <= 23)
                 return "gnoll";
-            else if (percentile <= 11)
+            else if (percentile <= 28)
                 return "gnome";
-            else if (percentile <= 11)
+            else if (percentile <= 33)
                 return "goblin";
-            else if (percentile <= 11)
+            else if (percentile <= 40)
                 return "half-elf";
-            else if (percentile <= 11)
+            else if (percentile <= 47)
                 return "halfling";
-            else if (percentile <= 11)
+            else if (percentile <= 54)
                 return "half-orc";
-            else if (percentile <= 11)
+            else if (percentile <= 59)
                 return "hobgoblin";
-            else if (percentile <= 11)
+            else if (percentile <= 73)
                 return "human";
-            else if (percentile <= 11)
+            else if (percentile <= 79)
                 return "kobold";
-            else if (percentile <= 11)
+            else if (percentile <= 88)
                 return "orc";
-            else if (percentile <= 11)
+            else if (percentile <= 94)
                 return "ogre";
-            else if (percentile <= 11)
+            else if (percentile <= 97)
                 return "ogre mage";
             else
                 return "troll";

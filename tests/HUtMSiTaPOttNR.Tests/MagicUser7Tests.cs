@@ -7,7 +7,8 @@ namespace HUtMSiTaPOttNR.Tests
 {
     /// <summary>
     /// The 7th-level magic-user spells, cast in combat by a 14th-level magic-user through the
-    /// spell catalog, as the fight's cast-spell action does.
+    /// spell catalog, as the fight's cast-spell action does, and the tables that lower spells
+    /// roll on.
     /// </summary>
     [Collection ("game")]
     public class MagicUser7Tests
@@ -92,6 +93,28 @@ namespace HUtMSiTaPOttNR.Tests
                 if (most == 0)
                     Assert.Contains ("too hale and hearty", output);
             }
+        }
+
+        [Fact]
+        public void MagicJarAndTheReincarnationsRollOnTheirTables ()
+        {
+            // Each cast rolls 100 first, for the spell failure that only clerics and druids risk.
+            // An intelligence of 18 against the orc's 8 makes its save 19, so an 18 fails it.
+            Monster orc = NewMonster ("orc", 6);
+            SetUp (orc);
+            Game.stats = new[] { 12, 18, 15, 12, 12, 12, 12 };
+            MasterGame.rnd = new ScriptedRandom (100, 18, 100, 12, 100, 50, 100, 90, 98);
+            string output = Cast (new Spell (Game.spellCatalogMagicUser[4].Single (e => e.name == "magic jar"), CharClass.MagicUser, 5, 14, false, Game.classes[0]));
+            Assert.Contains ("Your victim now fights for you.", output);
+            Assert.True (orc.playerCharacterFriendlyRoundsRemaining > 0);
+
+            // 12 is an elf on the magic-user's table; the druid's gives a human for 50, and
+            // sends 90 to the magic-user's table, where 98 is a troll.
+            output = Cast (new Spell (Game.spellCatalogMagicUser[5].Single (e => e.name == "reincarnation"), CharClass.MagicUser, 6, 14, false, Game.classes[0]));
+            Assert.Contains ("back to life as a elf in", output);
+            Spell reincarnate = new Spell (Game.spellCatalogDruid[6].Single (e => e.name == "reincarnate"), CharClass.Druid, 7, 14, false, Game.classes[0]);
+            Assert.Contains ("back to life as a human in", Cast (reincarnate));
+            Assert.Contains ("back to life as a troll in", Cast (reincarnate));
         }
 
         [Fact]
