@@ -140,8 +140,11 @@ namespace HUtMSiTaPOttNR.Tests
 
             // Restore, no buying, wield the sword, a key for --More--, level 1, leave from room 1
             // (a second r in case a pit dropped the hero into room 2), keep the sword, sell the
-            // potion, keep the alignment, save.
-            string output = GameRun.Play ("y" + path + "\nn1\nx1\nr\nr\nnyny" + saveAs + "\n", "Saved as", 1, 60);
+            // potion, keep the alignment, save. A monster that latches on in room 1 keeps the hero
+            // in, so the run is tried anew.
+            string output = "";
+            for (int attempt = 0; attempt < 3 && !output.Contains ("Saved as"); attempt++)
+                output = GameRun.Play ("y" + path + "\nn1\nx1\nr\nr\nnyny" + saveAs + "\n", "Saved as", 1, 30);
 
             Assert.Contains ("Congratulations!  You have made it to the light of day!", output);
             Assert.Contains ("Do you want to sell your potion of healing for 400 gp", output);
